@@ -1,0 +1,40 @@
+/*
+ * Explosive enemy that starts in one of four lanes at height 14.2. Explodir turns off its collider
+ * so no more hits land, then starts the Explodiu animation and the sound. Destruir removes the
+ * object; if it never runs, Inimigo's two-second Destroy removes it anyway.
+ */
+using UnityEngine;
+
+public class Inimigo_aboborap : MonoBehaviour, IInimigoExplosivel
+{
+    Controle_Som_efeitos SFX_game;
+
+    int[] locais = new int[] { -3, -1, 1, 3 };
+    // Start is called before the first frame update
+    void Start()
+    {
+        SFX_game = GameObject.FindGameObjectWithTag("Sons_Game").GetComponent<Controle_Som_efeitos>();
+
+        int rand = Random.Range(0, 4);
+        Vector3 pos = new Vector3(locais[rand], 14.2f, 0);
+        transform.position = pos;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    public void Explodir()
+    {
+        GetComponent<Collider2D>().enabled = false;
+        GetComponent<Animator>().SetTrigger("Explodiu");
+        SFX_game.Tocar_Explosao();
+    }
+
+    public void Destruir()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,24 @@
+/*
+ * Destroys any object tagged Bala that enters this object's trigger.
+ */
+using UnityEngine;
+
+public class Saida_B : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	void OnTriggerEnter2D(Collider2D col) {
+		if(col.gameObject.tag == "Bala")
+		{
+			Destroy(col.gameObject);
+		}
+	}
+}
