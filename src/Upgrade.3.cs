@@ -1,14 +1,7 @@
 /*
- * Declares the game's supported languages and costume sets as enums.
+ * Declares the game's costume sets as an enum (the languages are in Idioma_v2.cs).
  */
 using UnityEngine;
-
-public enum Lingua
-{
-    Pt,
-    En,
-    Es
-}
 
 public enum Roupa
 {
