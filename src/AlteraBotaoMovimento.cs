@@ -1,8 +1,8 @@
 /*
  * Each frame reads the movement control choice controle_mov from PlayerPrefs and swaps this image
- * between its on and off sprites. The finger instance lights up for the value 0 and the front
- * button instance lights up for 1, so a pair of them shows which option is chosen. Any other value
- * shows both as off.
+ * between its on and off sprites. The finger instance lights up for the value 1 (also when the key
+ * is missing, as GameControl reads it) and the front button instance lights up for 0, so a pair of
+ * them shows which option is chosen. Any other value shows both as off.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -29,7 +29,7 @@ public class AlteraBotaoMovimento : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        estado_controle_atual = PlayerPrefs.GetInt("controle_mov");
+        estado_controle_atual = PlayerPrefs.GetInt("controle_mov", 1);
 
         // Any value other than 0 behaves as the button type.
         if (define_tipo_botao == 0){
@@ -41,7 +41,7 @@ public class AlteraBotaoMovimento : MonoBehaviour
 
     private void Altera_Dedo(int estado)
     {
-        if (estado == 0){
+        if (estado == 1){
             exibidor.sprite = ligado;
         }else {
             exibidor.sprite = desligado;
@@ -50,7 +50,7 @@ public class AlteraBotaoMovimento : MonoBehaviour
 
     private void Altera_Botao(int estado)
     {
-        if (estado == 1){
+        if (estado == 0){
             exibidor.sprite = ligado;
         }else {
             exibidor.sprite = desligado;

@@ -551,6 +551,7 @@ public class GameControl : MonoBehaviour
     public void Ativa_Arco()
     {
         EfeitoArco.SetActive(true);
+        EfeitoArco.GetComponent<Arco_PowerUP>().Ativar();
     }
 
     // Desativa o efeito

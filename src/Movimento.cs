@@ -129,6 +129,7 @@ public class Movimento : MonoBehaviour
             break;
         case "Escudo_Ativador":
             Escudo.SetActive(true);
+            Escudo.GetComponent<Escudo_PowerUP>().Ativar();
             Destroy(other.gameObject);
             break;
         case "Bomba_Ativador":

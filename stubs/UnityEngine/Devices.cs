@@ -299,6 +299,7 @@ namespace UnityEngine
         public int plays;
 
         public bool isPlaying => until >= 0f && (loop || Time.unscaledTime < until);
+        void OnEnable() { if (playOnAwake && !isPlaying) Play(); }
         public void Play() { plays++; until = Time.unscaledTime + (clip != null ? clip.length : 0f); }
         public void PlayOneShot(AudioClip c) { plays++; }
         public void Stop() { until = -1f; }

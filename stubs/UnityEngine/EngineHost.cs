@@ -32,7 +32,7 @@ namespace UnityEngine
         public static void RegisterPrefab(string path, Func<GameObject> builder) { Runtime.prefabBuilders[path] = builder; }
         // A ScriptableObject asset for Resources.Load, as the JSON of its fields.
         public static void RegisterAsset(string path, string json) { ScriptableObject.assets[path] = json; }
-        public static bool HasScene(string name) { return Runtime.sceneBuilders.ContainsKey(name); }
+        public static bool HasSceneBuilder(string name) { return Runtime.sceneBuilders.ContainsKey(name); }
 
         // Runs the BeforeSceneLoad methods, loads the first scene, then the AfterSceneLoad methods.
         public static void Start(string firstScene)

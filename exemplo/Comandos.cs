@@ -1,0 +1,160 @@
+// Exemplo: os comandos de texto que tocam o jogo (um lugar só, usado pelo programa e pelos testes).
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Exemplo
+{
+    public static class Comandos
+    {
+        // Prepara o motor com as cenas e prefabs do exemplo e abre a primeira cena.
+        public static bool Iniciar(string cena, string arquivoPrefs)
+        {
+            EngineHost.Reset(arquivoPrefs);
+            Prefabs.Registrar();
+            CenaFase.Registrar();
+            CenaMenu.Registrar();
+            CenaMapa.Registrar();
+            if (!EngineHost.HasSceneBuilder(cena)) return false;
+            EngineHost.Start(cena);
+            EngineHost.Step();
+            return true;
+        }
+
+        // Executa uma linha e devolve o que ela imprime.
+        public static string Executar(string linha)
+        {
+            var saida = new StringWriter();
+            Executar(linha, saida);
+            return saida.ToString();
+        }
+
+        public static void Executar(string linha, TextWriter saida)
+        {
+            linha = linha.Trim();
+            if (linha.Length == 0 || linha.StartsWith("#")) return;
+            string[] partes = linha.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            string resto = partes.Length > 1 ? linha.Substring(linha.IndexOf(' ') + 1).Trim() : "";
+            switch (partes[0])
+            {
+                case "clicar": Clicar(resto, saida); break;
+                case "tecla":
+                    EngineHost.PressKey(Tecla(resto));
+                    Quadro();
+                    EngineHost.ReleaseKey(Tecla(resto));
+                    break;
+                case "segurar": EngineHost.HoldKey(Tecla(resto)); break;
+                case "soltar": EngineHost.ReleaseKey(Tecla(resto)); break;
+                case "apertar":
+                case "largar":
+                    Selectable s = Achar<Selectable>(resto, saida);
+                    if (s == null) break;
+                    if (partes[0] == "apertar") s.OnPointerDown(null); else s.OnPointerUp(null);
+                    break;
+                case "dedo":
+                    if (partes.Length >= 3) EngineHost.SetMouse(new Vector2(Numero(partes[1]), Numero(partes[2])), true);
+                    else EngineHost.SetMouse(Input.mousePosition, false);
+                    break;
+                case "digitar":
+                    int espaco = resto.IndexOf(' ');
+                    InputField campo = Achar<InputField>(espaco < 0 ? resto : resto.Substring(0, espaco), saida);
+                    if (campo == null) break;
+                    campo.text = espaco < 0 ? "" : resto.Substring(espaco + 1);
+                    campo.onEndEdit.Invoke(campo.text);
+                    Quadro();
+                    break;
+                case "esperar": EngineHost.Run(Numero(resto)); break;
+                case "janela": EngineHost.SetScreen((int)Numero(partes[1]), (int)Numero(partes[2])); break;
+                case "semente": UnityEngine.Random.InitState((int)Numero(resto)); break;
+                case "fundo":
+                    EngineHost.SendApplicationPause(true);
+                    EngineHost.Step();
+                    EngineHost.SendApplicationPause(false);
+                    break;
+                case "tela": saida.Write(Tela()); break;
+                default: saida.WriteLine("! comando desconhecido: " + partes[0]); break;
+            }
+        }
+
+        static float Numero(string texto) { return float.Parse(texto, CultureInfo.InvariantCulture); }
+        static KeyCode Tecla(string nome) { return Enum.Parse<KeyCode>(nome, true); }
+
+        static T Achar<T>(string caminho, TextWriter saida) where T : Component
+        {
+            GameObject g = EngineHost.Find(caminho);
+            T c = g != null ? g.GetComponent<T>() : null;
+            if (c == null) saida.WriteLine("! não achei " + typeof(T).Name + " em " + caminho);
+            return c;
+        }
+
+        // Um toque: o dedo desce no botão por um quadro, sobe, e o botão chama seus ouvintes.
+        static void Clicar(string caminho, TextWriter saida)
+        {
+            Button b = Achar<Button>(caminho, saida);
+            if (b == null) return;
+            if (!b.isActiveAndEnabled || !b.IsInteractable() || Escondido(b.transform))
+            {
+                saida.WriteLine("! botão desligado: " + caminho);
+                return;
+            }
+            Vector3 p = b.transform.position;
+            EngineHost.SetMouse(p, true);
+            b.OnPointerDown(null);
+            EngineHost.Step();
+            EngineHost.SetMouse(p, false);
+            b.OnPointerUp(null);
+            b.onClick.Invoke();
+            Quadro();
+        }
+
+        // Um quadro; se ele trocou de cena, mais um, para a cena nova começar (Start) antes de ser vista.
+        static void Quadro()
+        {
+            var antes = EngineHost.ActiveScene;
+            EngineHost.Step();
+            if (!EngineHost.ActiveScene.Equals(antes)) EngineHost.Step();
+        }
+
+        // Sob um CanvasGroup transparente nada se vê.
+        static bool Escondido(Transform t)
+        {
+            for (; t != null; t = t.parent)
+                if (t.GetComponents<CanvasGroup>().Any(g => g.enabled && g.alpha <= 0f)) return true;
+            return false;
+        }
+
+        // O nome da cena e o que uma pessoa veria: textos, imagens e botões desligados.
+        public static string Tela()
+        {
+            var sb = new StringBuilder();
+            sb.Append("== ").Append(EngineHost.ActiveScene.name).Append('\n');
+            foreach (GameObject g in EngineHost.Hierarchy())
+            {
+                if (!g.activeInHierarchy || Escondido(g.transform)) continue;
+                string caminho = EngineHost.PathOf(g);
+                Button botao = g.GetComponent<Button>();
+                if (botao != null && botao.enabled && !botao.IsInteractable()) sb.Append(caminho).Append(": (desligado)\n");
+                foreach (Text t in g.GetComponents<Text>())
+                    if (t.enabled) sb.Append(caminho).Append(": ").Append(t.text.Replace("\n", "\\n")).Append('\n');
+                foreach (Image i in g.GetComponents<Image>())
+                {
+                    if (!i.enabled || (i.sprite == null && i.color == Color.white && i.fillAmount >= 1f)) continue;
+                    sb.Append(caminho).Append(": [").Append(i.sprite != null ? i.sprite.name : "sem figura").Append(']');
+                    if (i.color != Color.white) sb.Append(' ').Append(Cor(i.color));
+                    if (i.fillAmount < 1f) sb.Append(" preenchido ").Append(i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+                    sb.Append('\n');
+                }
+            }
+            return sb.ToString();
+        }
+
+        static string Cor(Color c)
+        {
+            return string.Format(CultureInfo.InvariantCulture, "cor({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", c.r, c.g, c.b, c.a);
+        }
+    }
+}
