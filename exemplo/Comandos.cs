@@ -12,9 +12,10 @@ namespace Exemplo
     public static class Comandos
     {
         // Prepara o motor com as cenas e prefabs do exemplo e abre a primeira cena.
-        public static bool Iniciar(string cena, string arquivoPrefs)
+        public static bool Iniciar(string cena, string arquivoPrefs, Action preparar = null)
         {
             EngineHost.Reset(arquivoPrefs);
+            preparar?.Invoke();
             Prefabs.Registrar();
             CenaFase.Registrar();
             CenaMenu.Registrar();

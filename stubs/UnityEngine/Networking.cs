@@ -45,7 +45,7 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
-                if (f.IsNotSerialized || !e.TryGetProperty(f.Name, out JsonElement v)) continue;
+                if (f.IsDefined(typeof(NonSerializedAttribute), false) || !e.TryGetProperty(f.Name, out JsonElement v)) continue;
                 f.SetValue(target, Value(v, f.FieldType, f.GetValue(target)));
             }
         }

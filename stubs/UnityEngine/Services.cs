@@ -29,7 +29,8 @@ namespace UnityEngine
             frameCount++;
         }
         internal static void LevelLoaded() { timeSinceLevelLoad = 0f; }
-        internal static void Reset() { timeScale = 1f; deltaTime = unscaledDeltaTime = time = unscaledTime = timeSinceLevelLoad = 0f; frameCount = 0; }
+        // The clocks keep running across a host reset, as statics of the scripts do.
+        internal static void Reset() { timeScale = 1f; deltaTime = unscaledDeltaTime = timeSinceLevelLoad = 0f; }
     }
 
     // Values in memory; Save writes them to a JSON file that the next run reads.
