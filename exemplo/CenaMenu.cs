@@ -44,6 +44,7 @@ namespace Exemplo
             AudioSource fonte = Fonte(musica, "musica_menu", "Menus", 120f);
             fonte.loop = true;
             fonte.playOnAwake = true;
+            Fonte(Objeto("SomToque"), "toque", "Efeitos", 0.2f);
 
             Transform ui = Canvas().transform;
             Botao("JOGAR", ui, 0, 860, jogo.IrParaMapa, "START", 300, 100);

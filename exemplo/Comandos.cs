@@ -138,7 +138,7 @@ namespace Exemplo
                 if (!g.activeInHierarchy || Escondido(g.transform)) continue;
                 string caminho = EngineHost.PathOf(g);
                 Button botao = g.GetComponent<Button>();
-                if (botao != null && botao.enabled && !botao.IsInteractable()) sb.Append(caminho).Append(": (desligado)\n");
+                if (botao != null && (!botao.enabled || !botao.IsInteractable())) sb.Append(caminho).Append(": (desligado)\n");
                 foreach (Text t in g.GetComponents<Text>())
                     if (t.enabled) sb.Append(caminho).Append(": ").Append(t.text.Replace("\n", "\\n")).Append('\n');
                 foreach (Image i in g.GetComponents<Image>())

@@ -69,8 +69,14 @@ namespace Testes
 
         protected static void Esperar(Func<bool> condicao, float limite)
         {
-            for (float t = 0; t < limite && !condicao(); t += 0.5f) EngineHost.Run(0.5f);
-            Assert.True(condicao(), "a condição não veio em " + limite + " s");
+            // Pedidos ao servidor correm em tempo real: entre um passo e outro, um pouco de espera, e ao menos 3 s de relógio.
+            var relogio = System.Diagnostics.Stopwatch.StartNew();
+            for (float t = 0; !condicao() && (t < limite || relogio.ElapsedMilliseconds < 3000); t += 0.1f)
+            {
+                EngineHost.Run(0.1f);
+                System.Threading.Thread.Sleep(1);
+            }
+            Assert.True(condicao(), "a condição não veio em " + limite + " s; a tela:\n" + Tela());
         }
     }
 
@@ -91,6 +97,13 @@ namespace Testes
         }
 
         public void Apontar() { Apontar(Url + "api.php"); }
+
+        // Um endereço onde ninguém ouve.
+        public static string SemNinguem()
+        {
+            using var s = new ServidorLocal();
+            return s.Url + "api.php";
+        }
 
         public static void Apontar(string url)
         {
