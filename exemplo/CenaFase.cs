@@ -94,19 +94,10 @@ namespace Exemplo
             }
 
             GameObject hud = Painel("HUD", ui, 0, 0, 1080, 1920);
-            var placar = hud.AddComponent<Texto_Placar>();
+            var placar = Placar(hud, 800);
             placar.tipo_tela = true;
             placar.distancia = Texto("Distancia", hud.transform, "0.00", -300, 880).gameObject;
             placar.pontos = Texto("Pontos", hud.transform, "0", 300, 880).gameObject;
-            GameObject Moeda(string nome, int i) => Texto(nome, hud.transform, "0", -420 + 120 * i, 800, 100).gameObject;
-            placar.moeda_blackbeard = Moeda("Moeda_BlackBeard", 0);
-            placar.moeda_flower = Moeda("Moeda_Flower", 1);
-            placar.moeda_joy = Moeda("Moeda_Joy", 2);
-            placar.moeda_akemi = Moeda("Moeda_Akemi", 3);
-            placar.moeda_luke = Moeda("Moeda_Luke", 4);
-            placar.moeda_caua = Moeda("Moeda_Caua", 5);
-            placar.moeda_luana = Moeda("Moeda_Luana", 6);
-            placar.moeda_estrela = Moeda("Moeda_Estrela", 7);
 
             GameObject gc = Objeto("GameController", null, 0, 0, "GameController");
             var jogo = gc.AddComponent<GameControl>();
@@ -147,9 +138,7 @@ namespace Exemplo
 
             jogo.resultado = Resultado(ui, jogo);
 
-            GameObject eventos = Objeto("EventSystem");
-            eventos.AddComponent<UnityEngine.EventSystems.EventSystem>();
-            eventos.AddComponent<NavegacaoUI>();
+            Eventos();
         }
 
         static TelaResultado Resultado(Transform ui, GameControl jogo)

@@ -115,9 +115,7 @@ namespace Exemplo
             Botao("Fechar", painel.transform, 0, -600, p.Fechar, "X", 120);
             painel.SetActive(false);
 
-            GameObject eventos = Objeto("EventSystem");
-            eventos.AddComponent<UnityEngine.EventSystems.EventSystem>();
-            eventos.AddComponent<NavegacaoUI>();
+            Eventos();
         }
     }
 }

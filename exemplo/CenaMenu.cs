@@ -96,9 +96,7 @@ namespace Exemplo
 
             Botao("Sair", ui, 0, -880, Objeto("BotaoSair").AddComponent<BotaoSair>().Sair, "SAIR", 200, 80);
 
-            GameObject eventos = Objeto("EventSystem");
-            eventos.AddComponent<UnityEngine.EventSystems.EventSystem>();
-            eventos.AddComponent<NavegacaoUI>();
+            Eventos();
         }
 
         static T Icone<T>(string nome, Transform pai, float x, float y, UnityEngine.Events.UnityAction acao, string figura) where T : MonoBehaviour
@@ -206,17 +204,7 @@ namespace Exemplo
                 Botao("Comprar", linha.transform, 180, 0, barra.Click, "MELHORAR", 140, 56);
             }
 
-            GameObject saldos = Painel("Saldos", ui, 0, -240, 1000, 60);
-            var placar = saldos.AddComponent<Texto_Placar>();
-            GameObject Moeda(string nome, int i) => Texto(nome, saldos.transform, "0", -420 + 120 * i, 0, 100, 50).gameObject;
-            placar.moeda_blackbeard = Moeda("Moeda_BlackBeard", 0);
-            placar.moeda_flower = Moeda("Moeda_Flower", 1);
-            placar.moeda_joy = Moeda("Moeda_Joy", 2);
-            placar.moeda_akemi = Moeda("Moeda_Akemi", 3);
-            placar.moeda_luke = Moeda("Moeda_Luke", 4);
-            placar.moeda_caua = Moeda("Moeda_Caua", 5);
-            placar.moeda_luana = Moeda("Moeda_Luana", 6);
-            placar.moeda_estrela = Moeda("Moeda_Estrela", 7);
+            Placar(Painel("Saldos", ui, 0, -240, 1000, 60), 0);
             Texto("Moedas_Atuais", ui, "", 0, -290, 600, 40).gameObject.AddComponent<Moedas_Atuais>();
         }
 

@@ -113,6 +113,30 @@ namespace Exemplo
             return b;
         }
 
+        // Os saldos das sete chaves e das estrelas, que Texto_Placar reescreve.
+        public static Texto_Placar Placar(GameObject painel, float y)
+        {
+            var placar = painel.AddComponent<Texto_Placar>();
+            GameObject Moeda(string nome, int i) => Texto(nome, painel.transform, "0", -420 + 120 * i, y, 100, 50).gameObject;
+            placar.moeda_blackbeard = Moeda("Moeda_BlackBeard", 0);
+            placar.moeda_flower = Moeda("Moeda_Flower", 1);
+            placar.moeda_joy = Moeda("Moeda_Joy", 2);
+            placar.moeda_akemi = Moeda("Moeda_Akemi", 3);
+            placar.moeda_luke = Moeda("Moeda_Luke", 4);
+            placar.moeda_caua = Moeda("Moeda_Caua", 5);
+            placar.moeda_luana = Moeda("Moeda_Luana", 6);
+            placar.moeda_estrela = Moeda("Moeda_Estrela", 7);
+            return placar;
+        }
+
+        // O EventSystem da cena, com a navegação por teclas e controle.
+        public static void Eventos()
+        {
+            GameObject eventos = Objeto("EventSystem");
+            eventos.AddComponent<UnityEngine.EventSystems.EventSystem>();
+            eventos.AddComponent<NavegacaoUI>();
+        }
+
         public static Button Botao(string nome, Transform pai, float x, float y, UnityAction acao, string rotulo = null, float largura = 240, float altura = 90)
         {
             return Botao<Button>(nome, pai, x, y, acao, rotulo, largura, altura);

@@ -12,13 +12,16 @@ namespace Testes
 {
     public abstract class Cena
     {
-        // Abre a cena com preferências vazias; preparar roda antes do primeiro quadro (semente, prefs).
-        protected static void Abrir(string cena, Action preparar = null)
+        // Abre a cena com preferências vazias, em português e com o ranking só no aparelho (sem endereço);
+        // preparar roda antes do primeiro quadro e pode trocar isso.
+        protected static void AbrirEm(string cena, Action preparar = null)
         {
             Array.Clear(Sessao.IntroVista);
             Assert.True(Comandos.Iniciar(cena, null, () =>
             {
                 UnityEngine.Random.InitState(7);
+                EngineHost.SetSystemLanguage(SystemLanguage.Portuguese);
+                ServidorLocal.Apontar("");
                 preparar?.Invoke();
             }));
         }
@@ -52,13 +55,6 @@ namespace Testes
 
         protected static GameControl Jogo => GameObject.FindGameObjectWithTag("GameController").GetComponent<GameControl>();
         protected static ControladorFase Fase => GameObject.FindGameObjectWithTag("ControlaInimigos").GetComponent<ControladorFase>();
-
-        // Da apresentação até a partida rodando, passando pela ajuda.
-        protected static void Largar()
-        {
-            Cmd("clicar Canvas/Introducao/Pular", "clicar Canvas/Help/Jogar");
-            Assert.True(Jogo.Estado_Game());
-        }
 
         // Um tiro das motos criado pelo teste, no lugar dado.
         protected static void Atirar(Vector3 onde, float dano)

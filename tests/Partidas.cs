@@ -9,16 +9,6 @@ namespace Testes
 {
     public class Partidas : Cena
     {
-        static void AbrirFase(string cena, Action preparar = null)
-        {
-            Abrir(cena, () =>
-            {
-                EngineHost.SetSystemLanguage(SystemLanguage.Portuguese);
-                ServidorLocal.Apontar("");
-                preparar?.Invoke();
-            });
-        }
-
         static Vector3 PrimeiraMoto => Jogo.Naves[0].transform.position;
 
         static void Criar(string prefab, Vector3 onde)
@@ -42,7 +32,7 @@ namespace Testes
         [InlineData("Fase3_Halloween", typeof(BossAbobora))]
         public void J12_fase_da_apresentacao_a_vitoria_sobre_o_chefe(string cena, Type tipoChefe)
         {
-            AbrirFase(cena, () => Sessao.Heroi = 3);
+            AbrirEm(cena, () => Sessao.Heroi = 3);
             Assert.NotNull(Linha("Canvas/Introducao/Texto"));
             Cmd("clicar Canvas/Introducao/Pular");
             Assert.Equal("JOGAR", Linha("Canvas/Help/Jogar/Texto"));
@@ -93,7 +83,7 @@ namespace Testes
         [Fact]
         public void J12_moto_atingida_sem_outras_termina_em_derrota()
         {
-            AbrirFase("Fase1_Deserto", () => PlayerPrefs.SetInt("help_usado", 1));
+            AbrirEm("Fase1_Deserto", () => PlayerPrefs.SetInt("help_usado", 1));
             Cmd("clicar Canvas/Introducao/Pular", "esperar 1");
             Criar("Prefab/NovosInimigos/Robo_tirozaul", PrimeiraMoto);
             Cmd("esperar 0.1");
@@ -107,7 +97,7 @@ namespace Testes
         [Fact]
         public void J13_corrida_infinita_mini_chefe_paga_bonus_e_muda_o_mundo()
         {
-            AbrirFase("Fase4_Infinita", () => PlayerPrefs.SetInt("help_usado", 1));
+            AbrirEm("Fase4_Infinita", () => PlayerPrefs.SetInt("help_usado", 1));
             var infinita = (FaseInfinita)Fase;
             infinita.segundosPorCiclo = 8f;
             Cmd("clicar Canvas/Introducao/Pular");
@@ -140,7 +130,7 @@ namespace Testes
         [Fact]
         public void J14_teclas_setas_e_dedo_movem_o_grupo_e_parado_vem_o_cacador()
         {
-            AbrirFase("Fase1_Deserto", () => { PlayerPrefs.SetInt("help_usado", 1); PlayerPrefs.SetInt("controle_mov", 0); });
+            AbrirEm("Fase1_Deserto", () => { PlayerPrefs.SetInt("help_usado", 1); PlayerPrefs.SetInt("controle_mov", 0); });
             Cmd("clicar Canvas/Introducao/Pular");
             Jogo.Invencivel = true;
             Transform guia = Achar("Guia").transform, camera = Achar("Main Camera").transform;
@@ -171,7 +161,7 @@ namespace Testes
             Assert.Contains(Todos<DroneInvestida>(), d => d.transform.localScale.x >= 1.24f);
 
             // Modo dedo: sem setas; o grupo segue o dedo.
-            AbrirFase("Fase1_Deserto", () => PlayerPrefs.SetInt("help_usado", 1));
+            AbrirEm("Fase1_Deserto", () => PlayerPrefs.SetInt("help_usado", 1));
             Cmd("clicar Canvas/Introducao/Pular");
             Jogo.Invencivel = true;
             Assert.Null(Linha("Canvas/SetaEsquerda/Texto"));
@@ -182,7 +172,7 @@ namespace Testes
         [Fact]
         public void J15_pausa_segundo_plano_e_saidas()
         {
-            AbrirFase("Fase1_Deserto", () => PlayerPrefs.SetInt("help_usado", 1));
+            AbrirEm("Fase1_Deserto", () => PlayerPrefs.SetInt("help_usado", 1));
             Cmd("clicar Canvas/Introducao/Pular", "esperar 1");
             Cmd("tecla P");
             float distancia = Jogo.Distancia();
@@ -203,7 +193,7 @@ namespace Testes
             Cmd("tecla P");
             Assert.StartsWith("== SelecaoFases", Cmd("clicar Canvas/Pausa/Mapa", "tela"));
             Assert.Equal(1f, Time.timeScale);
-            AbrirFase("Fase2_BaseAlien", () => PlayerPrefs.SetInt("help_usado", 1));
+            AbrirEm("Fase2_BaseAlien", () => PlayerPrefs.SetInt("help_usado", 1));
             Cmd("clicar Canvas/Introducao/Pular", "tecla Escape");
             Assert.StartsWith("== Menu", Cmd("clicar Canvas/Pausa/Menu", "tela"));
         }
@@ -214,7 +204,7 @@ namespace Testes
             using var servidor = new ServidorLocal();
             foreach (var (jogador, pontos) in new[] { ("a", 900000), ("b", 800000), ("c", 700000) })
                 Enviar(servidor.Servidor, "deserto", jogador, pontos);
-            AbrirFase("Fase1_Deserto", () => { PlayerPrefs.SetInt("help_usado", 1); servidor.Apontar(); });
+            AbrirEm("Fase1_Deserto", () => { PlayerPrefs.SetInt("help_usado", 1); servidor.Apontar(); });
             Cmd("clicar Canvas/Introducao/Pular");
             Jogo.Invencivel = true;
             Cmd("esperar 20");
@@ -256,7 +246,7 @@ namespace Testes
         {
             float Dano(int nivel)
             {
-                AbrirFase("Fase1_Deserto", () =>
+                AbrirEm("Fase1_Deserto", () =>
                 {
                     PlayerPrefs.SetInt("help_usado", 1);
                     PlayerPrefs.SetInt("up_vermelho", nivel);
@@ -291,7 +281,7 @@ namespace Testes
         [Fact]
         public void Escudo_com_nivel_2_continua_depois_de_quatro_desativar()
         {
-            AbrirFase("Fase1_Deserto", () => { PlayerPrefs.SetInt("help_usado", 1); PlayerPrefs.SetInt("up_escudo", 2); });
+            AbrirEm("Fase1_Deserto", () => { PlayerPrefs.SetInt("help_usado", 1); PlayerPrefs.SetInt("up_escudo", 2); });
             Cmd("clicar Canvas/Introducao/Pular");
             Jogo.Invencivel = true;
             Criar("Prefab/MoedasMoto/Escudo_Ativador", PrimeiraMoto);

@@ -63,19 +63,22 @@ namespace UnityEngine
         // Orthographic: the viewport (rect of the window) spans 2 x orthographicSize in height.
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
-            float vw = Screen.width * rect.width, vh = Screen.height * rect.height;
-            float vx = Screen.width * rect.x, vy = Screen.height * rect.y;
-            float unit = 2f * orthographicSize / vh;
+            Vector2 centro = Centro(out float unit);
             Vector3 c = transform.position;
-            return new Vector3(c.x + (p.x - vx - vw / 2) * unit, c.y + (p.y - vy - vh / 2) * unit, p.z);
+            return new Vector3(c.x + (p.x - centro.x) * unit, c.y + (p.y - centro.y) * unit, p.z);
         }
         public Vector3 WorldToScreenPoint(Vector3 p)
         {
-            float vw = Screen.width * rect.width, vh = Screen.height * rect.height;
-            float vx = Screen.width * rect.x, vy = Screen.height * rect.y;
-            float unit = 2f * orthographicSize / vh;
+            Vector2 centro = Centro(out float unit);
             Vector3 c = transform.position;
-            return new Vector3(vx + vw / 2 + (p.x - c.x) / unit, vy + vh / 2 + (p.y - c.y) / unit, p.z);
+            return new Vector3(centro.x + (p.x - c.x) / unit, centro.y + (p.y - c.y) / unit, p.z);
+        }
+
+        // The viewport's centre in pixels, and the world units of one pixel.
+        Vector2 Centro(out float unit)
+        {
+            unit = 2f * orthographicSize / (Screen.height * rect.height);
+            return new Vector2(Screen.width * (rect.x + rect.width / 2), Screen.height * (rect.y + rect.height / 2));
         }
     }
 

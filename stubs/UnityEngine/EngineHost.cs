@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.Audio;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
@@ -117,7 +116,5 @@ namespace UnityEngine
             foreach (GameObject root in Runtime.objects.Where(g => g.Alive && g.transform.parent == null).ToArray())
                 foreach (GameObject g in Runtime.Subtree(root)) yield return g;
         }
-
-        public static AudioMixerGroup MixerGroup(string name, AudioMixer mixer) { return new AudioMixerGroup(name, mixer); }
     }
 }

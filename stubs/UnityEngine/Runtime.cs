@@ -17,7 +17,6 @@ namespace UnityEngine
         internal static readonly List<(Object o, float at)> destroyQueue = new List<(Object, float)>();
         internal static readonly List<Behaviour> startQueue = new List<Behaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly List<Action> frameHooks = new List<Action>();
         internal static int makingTemplate, building;
         static readonly List<GameObject> built = new List<GameObject>();
         internal static Scene activeScene = new Scene(0);
@@ -29,7 +28,7 @@ namespace UnityEngine
         {
             foreach (GameObject g in objects.ToArray()) g.destroyed = true;
             objects.Clear(); destroyQueue.Clear(); startQueue.Clear(); coroutines.Clear();
-            templates.Clear(); sceneBuilders.Clear(); prefabBuilders.Clear(); frameHooks.Clear();
+            templates.Clear(); sceneBuilders.Clear(); prefabBuilders.Clear();
             makingTemplate = building = 0; built.Clear(); pendingScene = null;
             activeScene = new Scene(0);
         }
@@ -343,7 +342,6 @@ namespace UnityEngine
             foreach (Behaviour b in Running())
                 if (b.started && b.running && b.Alive) Call(b, "LateUpdate");
             StepCoroutines();
-            foreach (Action hook in frameHooks.ToArray()) hook();
             EndOfFrame();
             Input.EndFrame();
         }
