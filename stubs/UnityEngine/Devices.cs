@@ -37,7 +37,6 @@ namespace UnityEngine
             float v = h ? stick.x : stick.y;
             return v;
         }
-        public static float GetAxis(string axis) { return GetAxisRaw(axis); }
 
         internal static void Press(KeyCode k) { held.Add(k); pressed.Add(k); }
         internal static void EndFrame() { pressed.Clear(); mousePressed = false; }
@@ -47,9 +46,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-        public Color backgroundColor;
 
         public static Camera main
         {
@@ -86,16 +83,11 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
-        public int sortingOrder;
     }
 
     public class Rigidbody2D : Component
     {
         public Vector2 linearVelocity { get; set; }
-        public Vector2 velocity { get { return linearVelocity; } set { linearVelocity = value; } }
-        public float gravityScale { get; set; }
-        public bool isKinematic { get; set; }
     }
 
     public class Collider2D : Behaviour
@@ -125,10 +117,7 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
     }
 
     public static class Physics2D
@@ -174,8 +163,8 @@ namespace UnityEngine
                 }
                 else if (enter)
                 {
-                    Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b, otherCollider = a });
-                    if (a.Alive && b.Alive) Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a, otherCollider = b });
+                    Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b });
+                    if (a.Alive && b.Alive) Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a });
                 }
             }
         }
@@ -192,7 +181,6 @@ namespace UnityEngine
     {
         public float time;
         public string functionName;
-        public AnimationEvent() { }
         public AnimationEvent(float time, string functionName) { this.time = time; this.functionName = functionName; }
     }
 
@@ -217,11 +205,8 @@ namespace UnityEngine
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public readonly List<AnimationClip> clips = new List<AnimationClip>();
         public AnimationClip defaultClip;
-        public float speed = 1f;
         AnimationClip current;
         float clipTime;
-
-        public string CurrentClip => current?.name;
 
         public void AddClip(AnimationClip clip, bool isDefault = false)
         {
@@ -237,14 +222,9 @@ namespace UnityEngine
             AnimationClip clip = clips.FirstOrDefault(c => c.name == name);
             if (clip != null) { parameters.Remove(name); Play(clip); }
         }
-        public void ResetTrigger(string name) { parameters.Remove(name); }
         public void SetBool(string name, bool v) { parameters[name] = v; }
         public void SetInteger(string name, int v) { parameters[name] = v; }
         public void SetFloat(string name, float v) { parameters[name] = v; }
-        public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
-        public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-        public void Play(string name) { Play(clips.FirstOrDefault(c => c.name == name)); }
 
         void Play(AnimationClip clip)
         {
@@ -257,7 +237,7 @@ namespace UnityEngine
         {
             if (current == null) return;
             AnimationClip clip = current;
-            float from = clipTime, to = clipTime + dt * speed;
+            float from = clipTime, to = clipTime + dt;
             if (from < 0f) from = -1e-6f;
             while (true)
             {
@@ -295,18 +275,13 @@ namespace UnityEngine
         public AudioClip clip;
         public bool mute;
         public bool loop;
-        public float volume = 1f;
         public bool playOnAwake;
         public Audio.AudioMixerGroup outputAudioMixerGroup;
         float until = -1f;
-        public int plays;
 
         public bool isPlaying => until >= 0f && (loop || Time.unscaledTime < until);
         void OnEnable() { if (playOnAwake && !isPlaying) Play(); }
-        public void Play() { plays++; until = Time.unscaledTime + (clip != null ? clip.length : 0f); }
-        public void PlayOneShot(AudioClip c) { plays++; }
-        public void Stop() { until = -1f; }
-        public void Pause() { until = -1f; }
+        public void Play() { until = Time.unscaledTime + (clip != null ? clip.length : 0f); }
     }
 }
 
@@ -316,7 +291,6 @@ namespace UnityEngine.Audio
     {
         public readonly Dictionary<string, float> values = new Dictionary<string, float>();
         public bool SetFloat(string name, float value) { values[name] = value; return true; }
-        public bool GetFloat(string name, out float value) { return values.TryGetValue(name, out value); }
     }
 
     public class AudioMixerGroup : Object

@@ -57,24 +57,13 @@ namespace UnityEngine
                 if (t == typeof(string)) return v.ValueKind == JsonValueKind.Null ? null : v.ValueKind == JsonValueKind.String ? v.GetString() : v.GetRawText();
                 if (t == typeof(bool)) return v.ValueKind == JsonValueKind.True || (v.ValueKind == JsonValueKind.Number && v.GetDouble() != 0);
                 if (t == typeof(int)) return (int)v.GetDouble();
-                if (t == typeof(long)) return (long)v.GetDouble();
                 if (t == typeof(float)) return (float)v.GetDouble();
-                if (t == typeof(double)) return v.GetDouble();
-                if (t.IsEnum) return Enum.ToObject(t, (int)v.GetDouble());
                 if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
                 {
                     var list = (IList)Activator.CreateInstance(t);
                     if (v.ValueKind == JsonValueKind.Array)
                         foreach (JsonElement item in v.EnumerateArray()) list.Add(Value(item, t.GetGenericArguments()[0], null));
                     return list;
-                }
-                if (t.IsArray)
-                {
-                    Type et = t.GetElementType();
-                    var items = v.ValueKind == JsonValueKind.Array ? v.EnumerateArray().Select(i => Value(i, et, null)).ToArray() : new object[0];
-                    Array a = Array.CreateInstance(et, items.Length);
-                    for (int i = 0; i < items.Length; i++) a.SetValue(items[i], i);
-                    return a;
                 }
                 if (v.ValueKind != JsonValueKind.Object) return current;
                 object o = current ?? Activator.CreateInstance(t, true);
@@ -112,9 +101,7 @@ namespace UnityEngine.Networking
         public int timeout { get; set; }
         public Result result { get; private set; } = Result.InProgress;
         public string error { get; private set; }
-        public long responseCode { get; private set; }
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
-        public bool isDone => result != Result.InProgress;
 
         UnityWebRequest(string url, WWWForm form) { this.url = url; this.form = form; }
 
@@ -132,10 +119,9 @@ namespace UnityEngine.Networking
             try
             {
                 using var response = await client.PostAsync(url, new FormUrlEncodedContent(form.fields), cancel.Token);
-                responseCode = (long)response.StatusCode;
                 downloadHandler.text = await response.Content.ReadAsStringAsync(cancel.Token);
                 if (response.IsSuccessStatusCode) result = Result.Success;
-                else { error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase; result = Result.ProtocolError; }
+                else { error = "HTTP/1.1 " + (int)response.StatusCode + " " + response.ReasonPhrase; result = Result.ProtocolError; }
             }
             catch (OperationCanceledException) { error = "Request timeout"; result = Result.ConnectionError; }
             catch (Exception e) { error = "Cannot connect to destination host (" + e.Message + ")"; result = Result.ConnectionError; }

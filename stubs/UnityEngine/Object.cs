@@ -17,8 +17,6 @@ namespace UnityEngine
         internal bool destroyed;
         public string name { get; set; } = "";
 
-        public int GetInstanceID() { return id; }
-
         internal virtual bool Alive => !destroyed;
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || !o.Alive; }
@@ -46,21 +44,7 @@ namespace UnityEngine
             foreach (GameObject g in Runtime.Subtree(go)) g.sceneHandle = -1;
         }
 
-        public static GameObject Instantiate(GameObject original) { return Runtime.Instantiate(original, null, null, null); }
-        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) { return Runtime.Instantiate(original, position, rotation, null); }
-        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent) { return Runtime.Instantiate(original, position, rotation, parent); }
-        public static GameObject Instantiate(GameObject original, Transform parent) { return Runtime.Instantiate(original, null, null, parent); }
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            if (original is GameObject g) return Instantiate(g) as T;
-            if (original is Component c) return Instantiate(c.gameObject).GetComponent(c.GetType()) as T;
-            throw new ArgumentException("only game objects and components can be instantiated");
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            if (original is GameObject g) return Instantiate(g, position, rotation) as T;
-            return Instantiate(((Component)(Object)original).gameObject, position, rotation).GetComponent(original.GetType()) as T;
-        }
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) { return Runtime.Instantiate(original, position, rotation); }
 
         public static T[] FindObjectsByType<T>(FindObjectsSortMode sort) where T : Object { return FindObjectsByType<T>(FindObjectsInactive.Exclude, sort); }
         public static T[] FindObjectsByType<T>(FindObjectsInactive inactive, FindObjectsSortMode sort = FindObjectsSortMode.None) where T : Object
@@ -75,9 +59,6 @@ namespace UnityEngine
             }
             return list.ToArray();
         }
-        public static T FindAnyObjectByType<T>() where T : Object { return FindObjectsByType<T>(FindObjectsSortMode.None).FirstOrDefault(); }
-        public static T FindFirstObjectByType<T>() where T : Object { return FindAnyObjectByType<T>(); }
-        public static T FindObjectOfType<T>() where T : Object { return FindAnyObjectByType<T>(); }
     }
 
     public sealed class GameObject : Object
@@ -106,9 +87,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
-        public int layer { get; set; }
-        public Scene scene => new Scene(sceneHandle);
         public string tag
         {
             get { return tagValue; }
@@ -153,7 +131,6 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(c) && c.Alive) return c;
             return null;
         }
-        public bool TryGetComponent<T>(out T c) { c = GetComponent<T>(); return c != null; }
         public T[] GetComponents<T>() { return components.Where(c => c is T && c.Alive).Cast<T>().ToArray(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -185,10 +162,6 @@ namespace UnityEngine
         {
             return Runtime.objects.Where(g => g.Alive && g.CompareTag(tag) && g.activeInHierarchy).ToArray();
         }
-        public static GameObject Find(string name)
-        {
-            return Runtime.objects.FirstOrDefault(g => g.Alive && g.name == name && g.activeInHierarchy);
-        }
     }
 
     public class Component : Object
@@ -201,13 +174,10 @@ namespace UnityEngine
         public bool CompareTag(string t) { return gameObject.CompareTag(t); }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-        public bool TryGetComponent<T>(out T c) { return gameObject.TryGetComponent(out c); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>(bool includeInactive = false) { return gameObject.GetComponentInParent<T>(includeInactive); }
-        public void SendMessage(string method) { gameObject.SendMessage(method); }
-        public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
     }
 
     public class Behaviour : Component
@@ -232,13 +202,11 @@ namespace UnityEngine
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.StartCoroutine(this, routine); }
-        public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in coroutines) c.done = true;
             coroutines.Clear();
         }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component, IEnumerable
@@ -266,11 +234,6 @@ namespace UnityEngine
             Runtime.ActivationChanged(before);
         }
         public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
-        public int childCount => children.Count;
-        public Transform GetChild(int i) { return children[i]; }
-        public int GetSiblingIndex() { return parentT == null ? 0 : parentT.children.IndexOf(this); }
-        public void SetAsLastSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Add(this); } }
-        public void SetAsFirstSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Insert(0, this); } }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public Transform Find(string path)
@@ -296,7 +259,6 @@ namespace UnityEngine
             get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
             set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 position
         {
             get { return parentT == null ? localPosition : parentT.TransformPoint(localPosition); }
@@ -309,10 +271,6 @@ namespace UnityEngine
             Vector3 q = Quaternion.Inverse(rotation) * (p - position);
             return new Vector3(s.x == 0 ? 0 : q.x / s.x, s.y == 0 ? 0 : q.y / s.y, s.z == 0 ? 0 : q.z / s.z);
         }
-        public Vector3 up => rotation * Vector3.up;
-        public Vector3 right => rotation * Vector3.right;
-        public void Translate(Vector3 d) { position += rotation * d; }
-        public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
     }
 
     // Plain geometry: the rect is sizeDelta around the object's position.
@@ -321,7 +279,6 @@ namespace UnityEngine
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
         public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 offsetMin { get; set; }
         public Vector2 offsetMax { get; set; }
         public Vector2 anchoredPosition
@@ -344,12 +301,6 @@ namespace UnityEngine
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
-
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
     }
 
     public class AsyncOperation : YieldInstruction

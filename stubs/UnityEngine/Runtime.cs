@@ -145,7 +145,7 @@ namespace UnityEngine
             return t;
         }
 
-        internal static GameObject Instantiate(GameObject original, Vector3? position, Quaternion? rotation, Transform parent)
+        internal static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             string path = original.prefabPath;
@@ -156,9 +156,8 @@ namespace UnityEngine
                 GameObject copy = prefabBuilders[path]();
                 copy.name = original.name + "(Clone)";
                 copy.prefabPath = path;
-                if (parent != null) copy.transform.SetParent(parent, false);
-                if (position.HasValue) copy.transform.position = position.Value;
-                if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+                copy.transform.position = position;
+                copy.transform.rotation = rotation;
                 return copy;
             });
         }
@@ -290,7 +289,6 @@ namespace UnityEngine
                 if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
                 co.waiting = y;
                 if (y is WaitForSeconds w) co.until = Time.time + w.seconds;
-                if (y is WaitForSecondsRealtime wr) co.until = Time.unscaledTime + wr.seconds;
                 return;
             }
             co.done = true;
@@ -301,7 +299,6 @@ namespace UnityEngine
             switch (co.waiting)
             {
                 case WaitForSeconds _: return Time.time >= co.until;
-                case WaitForSecondsRealtime _: return Time.unscaledTime >= co.until;
                 case Coroutine other: return other.done;
                 case AsyncOperation op: return op.isDone;
                 default: return true;

@@ -16,8 +16,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float timeSinceLevelLoad { get; private set; }
-        public static float realtimeSinceStartup => unscaledTime;
-        public static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
         {
@@ -26,7 +24,6 @@ namespace UnityEngine
             time += deltaTime;
             unscaledTime += dt;
             timeSinceLevelLoad += deltaTime;
-            frameCount++;
         }
         internal static void LevelLoaded() { timeSinceLevelLoad = 0f; }
         // The clocks keep running across a host reset, as statics of the scripts do.
@@ -54,14 +51,10 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { values[key] = value; }
-        public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value ?? ""; }
         public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
-        public static void DeleteAll() { values.Clear(); }
         public static void Save()
         {
             if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(values));
@@ -82,11 +75,8 @@ namespace UnityEngine
             listener?.Invoke(type, text);
         }
         public static void Log(object message) { Write(LogType.Log, message); }
-        public static void Log(object message, Object context) { Write(LogType.Log, message); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
-        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
         public static void LogError(object message) { Write(LogType.Error, message); }
-        public static void LogError(object message, Object context) { Write(LogType.Error, message); }
         public static void LogException(Exception e) { Write(LogType.Exception, e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
     }
 
@@ -115,7 +105,6 @@ namespace UnityEngine
                 }
             }
         }
-        public static bool isPlaying => true;
         public static void Quit() { quitRequested = true; }
     }
 
@@ -138,8 +127,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
-
         internal static readonly Dictionary<string, string> assets = new Dictionary<string, string>();
 
         // An asset is the JSON of its fields, registered by the host or read from Resources/<path>.json beside the program.
@@ -174,12 +161,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
-
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 
@@ -200,7 +181,6 @@ namespace UnityEngine.SceneManagement
         internal readonly int handle;
         internal Scene(int handle) { this.handle = handle; }
         public string name => Runtime.sceneNames.TryGetValue(handle, out string n) ? n : "";
-        public bool isLoaded => handle == Runtime.activeScene.handle;
         public GameObject[] GetRootGameObjects()
         {
             int h = handle;
@@ -214,7 +194,6 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() { return Runtime.activeScene; }
         // The load happens at the end of the frame, as in the engine.
         public static void LoadScene(string name) { Runtime.pendingScene = name; }
-        public static void LoadScene(string name, LoadSceneMode mode) { Runtime.pendingScene = name; }
         internal static void RaiseLoaded(Scene s) { sceneLoaded?.Invoke(s, LoadSceneMode.Single); }
         internal static void Clear() { sceneLoaded = null; }
     }

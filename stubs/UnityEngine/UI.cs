@@ -44,9 +44,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction a) { calls.Add(a); }
-        public void RemoveListener(UnityAction a) { calls.Remove(a); }
-        public void RemoveAllListeners() { calls.Clear(); }
-        public int GetPersistentEventCount() { return calls.Count; }
         // A listener that throws is logged and the others still run.
         public void Invoke()
         {
@@ -59,8 +56,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> a) { calls.Add(a); }
-        public void RemoveListener(UnityAction<T0> a) { calls.Remove(a); }
-        public void RemoveAllListeners() { calls.Clear(); }
         public void Invoke(T0 v)
         {
             foreach (UnityAction<T0> a in calls.ToArray())
@@ -81,16 +76,12 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
-        public Type type;
         public float fillAmount = 1f;
-        public bool preserveAspect;
     }
 
     public class Selectable : MonoBehaviour
@@ -119,7 +110,6 @@ namespace UnityEngine.UI
         protected bool IsPressed() { return isActiveAndEnabled && IsInteractable() && pressed; }
         public virtual void OnPointerDown(PointerEventData data) { if (IsInteractable()) pressed = true; }
         public virtual void OnPointerUp(PointerEventData data) { pressed = false; }
-        public void Select() { EventSystem.current?.SetSelectedGameObject(gameObject); }
         internal static void Clear() { all.Clear(); }
     }
 
@@ -134,11 +124,8 @@ namespace UnityEngine.UI
     {
         public class SubmitEvent : Events.UnityEvent<string> { }
         public string text = "";
-        public int characterLimit;
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public bool isFocused { get; internal set; }
-        public void ActivateInputField() { isFocused = true; }
-        public void DeactivateInputField() { isFocused = false; }
     }
 
     public class ScrollRect : MonoBehaviour
@@ -146,7 +133,6 @@ namespace UnityEngine.UI
         public RectTransform content;
         public RectTransform viewport;
         public float verticalNormalizedPosition = 1f;
-        public float horizontalNormalizedPosition;
     }
 
     public class AspectRatioFitter : MonoBehaviour
@@ -159,14 +145,12 @@ namespace UnityEngine.EventSystems
 {
     public interface IEventSystemHandler { }
     public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
-    public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
     public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
 
     public class BaseEventData
     {
         public EventSystem currentInputModule;
         public BaseEventData(EventSystem system) { currentInputModule = system; }
-        public GameObject selectedObject => currentInputModule?.currentSelectedGameObject;
     }
 
     public class PointerEventData : BaseEventData
@@ -193,10 +177,7 @@ namespace UnityEngine.EventSystems
         public void SetSelectedGameObject(GameObject go)
         {
             if (go == selected) return;
-            GameObject old = selected;
             selected = go;
-            if (old != null)
-                foreach (IDeselectHandler h in old.GetComponents<IDeselectHandler>()) h.OnDeselect(new BaseEventData(this));
             if (go != null)
                 foreach (ISelectHandler h in go.GetComponents<ISelectHandler>())
                     try { h.OnSelect(new BaseEventData(this)); } catch (Exception e) { Debug.LogException(e); }
@@ -236,7 +217,6 @@ namespace UnityEngine.EventSystems
     {
         public delegate void EventFunction<T>(T handler, BaseEventData eventData);
         public static readonly EventFunction<ISubmitHandler> submitHandler = (h, d) => h.OnSubmit(d);
-        public static readonly EventFunction<ISelectHandler> selectHandler = (h, d) => h.OnSelect(d);
 
         public static bool Execute<T>(GameObject target, BaseEventData data, EventFunction<T> function) where T : IEventSystemHandler
         {
