@@ -169,11 +169,10 @@ namespace UnityEngine
             }
         }
 
+        // To the scripts on the collider's own object; a pair with no receiver is fine.
         static void Send(GameObject go, string method, object arg)
         {
-            if (!go.Alive || !go.activeInHierarchy) return;
-            foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour m && m.Alive && Runtime.Find(c.GetType(), method) != null) Runtime.Call(m, method, arg);
+            if (go.Alive && go.activeInHierarchy) Runtime.SendMessage(go, method, arg, false);
         }
     }
 

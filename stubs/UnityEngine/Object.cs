@@ -107,7 +107,7 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (value == activeSelfFlag) return;
-            var before = Runtime.Subtree(this).Select(g => (g, g.activeInHierarchy)).ToList();
+            var before = Runtime.Activity(this);
             activeSelfFlag = value;
             Runtime.ActivationChanged(before);
         }
@@ -226,7 +226,7 @@ namespace UnityEngine
         public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 pos = position;
-            var before = Runtime.Subtree(gameObject).Select(g => (g, g.activeInHierarchy)).ToList();
+            var before = Runtime.Activity(gameObject);
             parentT?.children.Remove(this);
             parentT = p;
             p?.children.Add(this);

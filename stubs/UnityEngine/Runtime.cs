@@ -40,6 +40,12 @@ namespace UnityEngine
             if (building > 0) built.Add(go);
         }
 
+        // Each object of the subtree with whether it is active now, for ActivationChanged after a change.
+        internal static List<(GameObject g, bool was)> Activity(GameObject root)
+        {
+            return Subtree(root).Select(g => (g, g.activeInHierarchy)).ToList();
+        }
+
         internal static IEnumerable<GameObject> Subtree(GameObject root)
         {
             yield return root;
@@ -236,7 +242,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void SendMessage(GameObject go, string method, object value)
+        internal static void SendMessage(GameObject go, string method, object value, bool requireReceiver = true)
         {
             bool found = false;
             foreach (Component c in go.components.ToArray())
@@ -245,7 +251,7 @@ namespace UnityEngine
                     found = true;
                     Call(mb, method, value);
                 }
-            if (!found) Debug.LogError("SendMessage " + method + " has no receiver! (" + go.name + ")");
+            if (!found && requireReceiver) Debug.LogError("SendMessage " + method + " has no receiver! (" + go.name + ")");
         }
 
         // Sends a message to every active script, as the engine does for OnApplicationPause.
@@ -312,10 +318,9 @@ namespace UnityEngine
                 if (!co.done && (!co.owner.Alive || !co.owner.gameObject.activeInHierarchy)) co.done = true;
                 if (!co.done && Ready(co)) Advance(co);
             }
+            foreach (Coroutine co in coroutines)
+                if (co.done) co.owner.coroutines.Remove(co);
             coroutines.RemoveAll(c => c.done);
-            foreach (GameObject g in objects.ToArray())
-                foreach (Component c in g.components)
-                    if (c is MonoBehaviour m) m.coroutines.RemoveAll(x => x.done);
         }
 
         // ---------- frame ----------
@@ -326,8 +331,7 @@ namespace UnityEngine
             foreach (Behaviour b in startQueue.ToArray())
             {
                 startQueue.Remove(b);
-                if (!b.Alive || b.started) continue;
-                if (!b.running) { continue; }
+                if (!b.Alive || b.started || !b.running) continue;
                 b.started = true;
                 Call(b, "Start");
             }
@@ -336,8 +340,6 @@ namespace UnityEngine
                 if (b.started && b.running && b.Alive) Call(b, "Update");
             foreach (Animator a in Object.FindObjectsByType<Animator>(FindObjectsSortMode.None))
                 if (a.isActiveAndEnabled) a.Step(Time.deltaTime);
-            foreach (Behaviour b in Running())
-                if (b.started && b.running && b.Alive) Call(b, "LateUpdate");
             StepCoroutines();
             EndOfFrame();
             Input.EndFrame();

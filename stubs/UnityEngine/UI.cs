@@ -23,6 +23,15 @@ namespace UnityEngine
         public float alpha = 1f;
         public bool interactable = true;
         public bool blocksRaycasts = true;
+
+        // Whether an enabled group on the object or above it matches.
+        internal static bool Above(Transform t, Func<CanvasGroup, bool> match)
+        {
+            for (; t != null; t = t.parent)
+                foreach (CanvasGroup g in t.GetComponents<CanvasGroup>())
+                    if (g.enabled && match(g)) return true;
+            return false;
+        }
     }
 
     public static class RectTransformUtility
@@ -101,11 +110,7 @@ namespace UnityEngine.UI
         // Also false under a CanvasGroup that is not interactable.
         public bool IsInteractable()
         {
-            if (!interactable) return false;
-            for (Transform t = transform; t != null; t = t.parent)
-                foreach (CanvasGroup g in t.GetComponents<CanvasGroup>())
-                    if (g.enabled && !g.interactable) return false;
-            return true;
+            return interactable && !CanvasGroup.Above(transform, g => !g.interactable);
         }
         protected bool IsPressed() { return isActiveAndEnabled && IsInteractable() && pressed; }
         public virtual void OnPointerDown(PointerEventData data) { if (IsInteractable()) pressed = true; }
@@ -194,7 +199,7 @@ namespace UnityEngine.EventSystems
             for (int i = order.Count - 1; i >= 0; i--)
             {
                 UI.Graphic gr = order[i];
-                if (Blocked(gr.transform)) continue;
+                if (CanvasGroup.Above(gr.transform, g => !g.blocksRaycasts)) continue;
                 Canvas canvas = gr.GetComponentInParent<Canvas>();
                 Rect r = gr.rectTransform.WorldRect();
                 Vector2 p = data.position;
@@ -202,14 +207,6 @@ namespace UnityEngine.EventSystems
                     p = canvas.worldCamera.ScreenToWorldPoint(p);
                 if (r.Contains(p)) results.Add(new RaycastResult { gameObject = gr.gameObject });
             }
-        }
-
-        static bool Blocked(Transform t)
-        {
-            for (; t != null; t = t.parent)
-                foreach (CanvasGroup g in t.GetComponents<CanvasGroup>())
-                    if (g.enabled && !g.blocksRaycasts) return true;
-            return false;
         }
     }
 
