@@ -209,8 +209,6 @@ namespace Exemplo
             return e;
         }
 
-        static GameObject Saida(string nome, Transform pai, float x, float y) { return Objeto(nome, pai, x, y); }
-
         static GameObject Tanque()
         {
             GameObject g = Chefe("bossTank", 4.5f, 3.5f);
@@ -219,23 +217,23 @@ namespace Exemplo
             AnimationClip Destruido() => Clipe("Destruido", 0.5f, false);
 
             GameObject m = Objeto("metralhadora", g.transform, 0, -1.5f);
-            m.AddComponent<Bosstank_metralhadora>().Ls = Saida("Ls", m.transform, 0, -0.4f);
+            m.AddComponent<Bosstank_metralhadora>().Ls = Objeto("Ls", m.transform, 0, -0.4f);
             tanque.metralhadora = Animador(m, null, Ataque(), Destruido());
 
             GameObject b = Objeto("bomba", g.transform, 0, 0.5f);
             var bomba = b.AddComponent<Bosstank_bomba>();
-            bomba.Ls1 = Saida("Ls1", b.transform, 0.5f, 0);
-            bomba.Ls2 = Saida("Ls2", b.transform, -0.5f, 0);
+            bomba.Ls1 = Objeto("Ls1", b.transform, 0.5f, 0);
+            bomba.Ls2 = Objeto("Ls2", b.transform, -0.5f, 0);
             tanque.bomba = Animador(b, null, Ataque(), Destruido());
 
             GameObject cg = Objeto("canhaoG", g.transform, 0, -1f);
             var canhaoG = cg.AddComponent<Bosstank_canhaog>();
-            canhaoG.Ls1 = Saida("Ls1", cg.transform, -1.2f, -0.6f);
-            canhaoG.Ls2 = Saida("Ls2", cg.transform, 1.2f, -0.6f);
+            canhaoG.Ls1 = Objeto("Ls1", cg.transform, -1.2f, -0.6f);
+            canhaoG.Ls2 = Objeto("Ls2", cg.transform, 1.2f, -0.6f);
             tanque.canhaoG = Animador(cg, null, Ataque(), Destruido());
 
             GameObject cm = Objeto("canhaoM", g.transform, 0, -1.2f);
-            cm.AddComponent<Bosstank_canhaom>().Ls = Saida("Ls", cm.transform, 0, -0.5f);
+            cm.AddComponent<Bosstank_canhaom>().Ls = Objeto("Ls", cm.transform, 0, -0.5f);
             tanque.canhaoM = Animador(cm, null, Ataque(), Destruido());
 
             tanque.espinhos = Animador(Objeto("espinhos", g.transform), null);
@@ -250,7 +248,7 @@ namespace Exemplo
 
             GameObject garra = Objeto("Garra", g.transform, 1.5f, -1.2f);
             var atira = garra.AddComponent<AtiraGarra>();
-            atira.Ls1 = Saida("Ls1", garra.transform, 0, -0.5f);
+            atira.Ls1 = Objeto("Ls1", garra.transform, 0, -0.5f);
             atira.Destruido = Objeto("GarraDestruida", g.transform, 1.5f, -1.2f, ativo: false);
             escorpiao.Garra = Animador(garra, null, Clipe("Ataque", 0.6f, false, (0.3f, "Atirar")), Clipe("Destruido", 0.5f, false, (0.5f, "Desativa")));
 
