@@ -59,21 +59,19 @@ public class Diario : MonoBehaviour
 
         int x2 = int.Parse(localDate.ToString("mm")); // minutos atuais
 
-        // Minute 0 is treated as 60, the end of the hour, for the comparison.
-        if (x2 == 0){
-            x2 = 60;
+        // A minute below bonusTime is in the next hour, so it counts as 60 more.
+        if (x2 < bonusTime){
+            x2 += 60;
         }
 
         // Example: blocked at minute 10 gives maisCinco 15, so the key comes back at minute 16,
-        // the first minute greater than 15.
+        // the first minute greater than 15; blocked at 57, it comes back at minute 3 (63).
         int maisCinco = bonusTime + 5;
-        if (maisCinco>59)
-            maisCinco -= 60;
 
         if (x2 > maisCinco){
-            // The stored minute is turned back from 60 to 0 before it is saved as the new bonus_t.
+            // The stored minute is turned back into the hour before it is saved as the new bonus_t.
             if (x2 > 59)
-                x2 = 0;
+                x2 -= 60;
             // libera ganhar estrela
             bonusDiario = true;
             PlayerPrefs.SetInt("bonus_d", 1);
@@ -90,13 +88,11 @@ public class Diario : MonoBehaviour
 
         int x2 = int.Parse(localDate.ToString("mm")); // minutos atuais
 
-        if (x2 == 0){
-            x2 = 60;
+        if (x2 < bonusTime){
+            x2 += 60;
         }
 
         int maisCinco = bonusTime + 5;
-        if (maisCinco>59)
-            maisCinco -= 60;
 
         // Minutes left, using the same arithmetic as VerificarTempo: blocked at 10 and now at 12
         // gives 15 - 12 = 3.

@@ -225,18 +225,14 @@ namespace Testes
             Assert.Equal("Você já pode pegar sua chave", Linha("Canvas/BonusInfo/Texto"));
             Cmd("clicar Canvas/Bonus");
             Assert.Equal(1, PlayerPrefs.GetInt("m_estrela"));
-            // O Diario conta em minutos do relógio: no minuto 0 e do 55 em diante a espera já vira na hora.
-            if (DateTime.Now.Minute >= 1 && DateTime.Now.Minute <= 53)
-            {
-                Assert.Matches("^Faltam [45] min para seu prêmio$", Linha("Canvas/BonusInfo/Texto"));
-                Assert.Equal("(desligado)", Linha("Canvas/Bonus"));
-                Assert.Contains("botão desligado", Cmd("clicar Canvas/Bonus"));
-                Assert.Equal(1, PlayerPrefs.GetInt("m_estrela"));
-            }
+            // Em qualquer minuto da hora (o relógio pode virar um minuto entre o clique e a leitura).
+            Assert.Matches("^Faltam [45] min para seu prêmio$", Linha("Canvas/BonusInfo/Texto"));
+            Assert.Equal("(desligado)", Linha("Canvas/Bonus"));
+            Assert.Contains("botão desligado", Cmd("clicar Canvas/Bonus"));
+            Assert.Equal(1, PlayerPrefs.GetInt("m_estrela"));
 
-            // O minuto salvo mais de cinco minutos atrás (na conta do próprio Diario).
-            int agora = DateTime.Now.Minute == 0 ? 60 : DateTime.Now.Minute;
-            PlayerPrefs.SetInt("bonus_t", agora >= 7 ? agora - 7 : 55);
+            // O minuto salvo seis minutos atrás, passando pela virada da hora se preciso.
+            PlayerPrefs.SetInt("bonus_t", (DateTime.Now.Minute + 54) % 60);
             Cmd("clicar Canvas/JOGAR", "clicar Canvas/Mapa/Voltar");
             Assert.Equal("Você já pode pegar sua chave", Linha("Canvas/BonusInfo/Texto"));
             Cmd("clicar Canvas/Bonus");
