@@ -86,8 +86,7 @@ namespace Exemplo
                     infinita.cenarios[i] = Objeto(nomes[i]);
                     infinita.cenarios[i].AddComponent<SpriteRenderer>().sprite = Figura(nomes[i]);
                 }
-                GameObject clarao = Painel("Clarao", ui, 0, 0, 1080, 1920);
-                clarao.AddComponent<Image>().raycastTarget = false;
+                GameObject clarao = Imagem("Clarao", ui, "clarao", 0, 0, 1080, 1920).gameObject;
                 infinita.clarao = Grupo(clarao);
                 infinita.clarao.alpha = 0f;
                 infinita.clarao.blocksRaycasts = false;

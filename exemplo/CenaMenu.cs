@@ -64,7 +64,9 @@ namespace Exemplo
             Icone<AlteraBotaoSom>("Toogle_backgorundmusic", ui, 300, 770, jogo.Toogle_backgorundmusic, "musica").define_tipo_botao = 1;
             GameObject tocador = Painel("TocaMusica", ui, 0, 0, 600, 400, false);
             Texto("Titulo", tocador.transform, "MUSICA", 0, 120, 500, 60);
-            Fonte(tocador, "musica_tocador", "MusicPlayer", 120f).loop = true;
+            AudioSource faixa = Fonte(tocador, "musica_tocador", "MusicPlayer", 120f);
+            faixa.loop = true;
+            faixa.playOnAwake = true;
             Botao("Fechar", tocador.transform, 0, -120, () => { jogo.TocaMusica_Desliga(); tocador.SetActive(false); }, "X", 120, 80);
             Botao("TocaMusica_Liga", ui, 420, 770, () => { jogo.TocaMusica_Liga(); tocador.SetActive(true); }, null, 100, 70);
 

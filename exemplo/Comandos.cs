@@ -40,24 +40,34 @@ namespace Exemplo
             if (linha.Length == 0 || linha.StartsWith("#")) return;
             string[] partes = linha.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             string resto = partes.Length > 1 ? linha.Substring(linha.IndexOf(' ') + 1).Trim() : "";
+            try { Executar(partes, resto, saida); }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is OverflowException)
+            {
+                saida.WriteLine("! argumento errado em " + partes[0] + ": " + resto);
+            }
+        }
+
+        static void Executar(string[] partes, string resto, TextWriter saida)
+        {
             switch (partes[0])
             {
                 case "clicar": Clicar(resto, saida); break;
                 case "tecla":
-                    EngineHost.PressKey(Tecla(resto));
+                    KeyCode tecla = Tecla(resto);
+                    EngineHost.PressKey(tecla);
                     Quadro();
-                    EngineHost.ReleaseKey(Tecla(resto));
+                    EngineHost.ReleaseKey(tecla);
                     break;
                 case "segurar": EngineHost.HoldKey(Tecla(resto)); break;
                 case "soltar": EngineHost.ReleaseKey(Tecla(resto)); break;
                 case "apertar":
                 case "largar":
                     Selectable s = Achar<Selectable>(resto, saida);
-                    if (s == null) break;
+                    if (s == null || Desligado(s, resto, saida)) break;
                     if (partes[0] == "apertar") s.OnPointerDown(null); else s.OnPointerUp(null);
                     break;
                 case "dedo":
-                    if (partes.Length >= 3) EngineHost.SetMouse(new Vector2(Numero(partes[1]), Numero(partes[2])), true);
+                    if (partes.Length > 1) EngineHost.SetMouse(new Vector2(Numero(partes[1]), Numero(partes[2])), true);
                     else EngineHost.SetMouse(Input.mousePosition, false);
                     break;
                 case "digitar":
@@ -69,6 +79,7 @@ namespace Exemplo
                     Quadro();
                     break;
                 case "esperar": EngineHost.Run(Numero(resto)); break;
+                case "alavanca": EngineHost.SetStick(Eixo(partes[1]), Eixo(partes[2])); break;
                 case "janela": EngineHost.SetScreen((int)Numero(partes[1]), (int)Numero(partes[2])); break;
                 case "semente": UnityEngine.Random.InitState((int)Numero(resto)); break;
                 case "fundo":
@@ -83,6 +94,11 @@ namespace Exemplo
 
         static float Numero(string texto) { return float.Parse(texto, CultureInfo.InvariantCulture); }
         static KeyCode Tecla(string nome) { return Enum.Parse<KeyCode>(nome, true); }
+        static float Eixo(string texto)
+        {
+            float v = Numero(texto);
+            return v >= -1f && v <= 1f ? v : throw new ArgumentOutOfRangeException(nameof(texto));
+        }
 
         static T Achar<T>(string caminho, TextWriter saida) where T : Component
         {
@@ -96,12 +112,7 @@ namespace Exemplo
         static void Clicar(string caminho, TextWriter saida)
         {
             Button b = Achar<Button>(caminho, saida);
-            if (b == null) return;
-            if (!b.isActiveAndEnabled || !b.IsInteractable() || Escondido(b.transform))
-            {
-                saida.WriteLine("! botão desligado: " + caminho);
-                return;
-            }
+            if (b == null || Desligado(b, caminho, saida)) return;
             Vector3 p = b.transform.position;
             EngineHost.SetMouse(p, true);
             b.OnPointerDown(null);
@@ -110,6 +121,13 @@ namespace Exemplo
             b.OnPointerUp(null);
             b.onClick.Invoke();
             Quadro();
+        }
+
+        static bool Desligado(Selectable b, string caminho, TextWriter saida)
+        {
+            if (b.isActiveAndEnabled && b.IsInteractable() && !Escondido(b.transform)) return false;
+            saida.WriteLine("! botão desligado: " + caminho);
+            return true;
         }
 
         // Um quadro; se ele trocou de cena, mais um, para a cena nova começar (Start) antes de ser vista.
@@ -128,7 +146,8 @@ namespace Exemplo
             return false;
         }
 
-        // O nome da cena e o que uma pessoa veria: textos, imagens e botões desligados.
+        // O nome da cena e o que uma pessoa veria e ouviria: textos, imagens, botões desligados e grupos
+        // meio transparentes; a câmera e os objetos do mundo; os sons tocando.
         public static string Tela()
         {
             var sb = new StringBuilder();
@@ -139,6 +158,8 @@ namespace Exemplo
                 string caminho = EngineHost.PathOf(g);
                 Button botao = g.GetComponent<Button>();
                 if (botao != null && (!botao.enabled || !botao.IsInteractable())) sb.Append(caminho).Append(": (desligado)\n");
+                foreach (CanvasGroup grupo in g.GetComponents<CanvasGroup>())
+                    if (grupo.enabled && grupo.alpha < 1f) sb.Append(caminho).Append(": alfa ").Append(grupo.alpha.ToString("0.00", CultureInfo.InvariantCulture)).Append('\n');
                 foreach (Text t in g.GetComponents<Text>())
                     if (t.enabled) sb.Append(caminho).Append(": ").Append(t.text.Replace("\n", "\\n")).Append('\n');
                 foreach (Image i in g.GetComponents<Image>())
@@ -150,7 +171,33 @@ namespace Exemplo
                     sb.Append('\n');
                 }
             }
+            Camera camera = Camera.main;
+            if (camera != null)
+            {
+                sb.Append(EngineHost.PathOf(camera.gameObject)).Append(": câmera ").Append(Posicao(camera.transform));
+                Rect r = camera.rect;
+                if (r.x != 0f || r.y != 0f || r.width != 1f || r.height != 1f) sb.Append(" janela ").Append(r);
+                sb.Append('\n');
+            }
+            foreach (GameObject g in EngineHost.Hierarchy())
+            {
+                SpriteRenderer figura = g.GetComponent<SpriteRenderer>();
+                bool visto = (figura != null && figura.enabled) || g.GetComponents<Collider2D>().Any(c => c.enabled);
+                if (!g.activeInHierarchy || !visto || g.GetComponentInParent<Canvas>() != null) continue;
+                sb.Append(EngineHost.PathOf(g)).Append(": ").Append(Posicao(g.transform));
+                if (figura != null && figura.sprite != null) sb.Append(" [").Append(figura.sprite.name).Append(']');
+                sb.Append('\n');
+            }
+            foreach (GameObject g in EngineHost.Hierarchy())
+                foreach (AudioSource fonte in g.GetComponents<AudioSource>())
+                    if (fonte.isActiveAndEnabled && fonte.isPlaying)
+                        sb.Append(EngineHost.PathOf(g)).Append(": tocando ").Append(fonte.clip != null ? fonte.clip.name : "nada").Append(fonte.mute ? " (mudo)\n" : "\n");
             return sb.ToString();
+        }
+
+        static string Posicao(Transform t)
+        {
+            return string.Format(CultureInfo.InvariantCulture, "({0:0.0}, {1:0.0})", t.position.x, t.position.y);
         }
 
         static string Cor(Color c)

@@ -280,6 +280,7 @@ namespace UnityEngine
 
         public bool isPlaying => until >= 0f && (loop || Time.unscaledTime < until);
         void OnEnable() { if (playOnAwake && !isPlaying) Play(); }
+        void OnDisable() { until = -1f; }
         public void Play() { until = Time.unscaledTime + (clip != null ? clip.length : 0f); }
     }
 }

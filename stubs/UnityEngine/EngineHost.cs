@@ -58,10 +58,15 @@ namespace UnityEngine
         // One frame of dt seconds (unscaled).
         public static void Step(float dt = FrameTime) { Runtime.Frame(dt); }
 
+        // Frames of FrameTime for that long; at the real pace while a web request is in flight.
         public static void Run(float seconds)
         {
             int frames = Math.Max(1, (int)Math.Round(seconds / FrameTime));
-            for (int i = 0; i < frames && !Application.quitRequested; i++) Step();
+            for (int i = 0; i < frames && !Application.quitRequested; i++)
+            {
+                Step();
+                if (Networking.UnityWebRequest.inFlight > 0) System.Threading.Thread.Sleep((int)(FrameTime * 1000));
+            }
         }
 
         public static Scene ActiveScene => Runtime.activeScene;

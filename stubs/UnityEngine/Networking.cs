@@ -107,8 +107,12 @@ namespace UnityEngine.Networking
 
         public static UnityWebRequest Post(string url, WWWForm form) { return new UnityWebRequest(url, form); }
 
+        // Requests sent and not finished yet.
+        internal static int inFlight;
+
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
+            System.Threading.Interlocked.Increment(ref inFlight);
             return new UnityWebRequestAsyncOperation { task = Task.Run(Send) };
         }
 
@@ -125,6 +129,7 @@ namespace UnityEngine.Networking
             }
             catch (OperationCanceledException) { error = "Request timeout"; result = Result.ConnectionError; }
             catch (Exception e) { error = "Cannot connect to destination host (" + e.Message + ")"; result = Result.ConnectionError; }
+            finally { System.Threading.Interlocked.Decrement(ref inFlight); }
         }
 
         public void Dispose() { }
