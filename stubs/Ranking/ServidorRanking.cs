@@ -47,7 +47,7 @@ namespace Ranking
                 if (ctx.Request.HttpMethod != "POST" || !ctx.Request.Url.AbsolutePath.EndsWith("/api.php"))
                 {
                     status = 404;
-                    json = Json(new Dictionary<string, object> { ["ok"] = false, ["erro"] = "não encontrado" });
+                    json = Erro("não encontrado");
                 }
                 else
                 {

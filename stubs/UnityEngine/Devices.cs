@@ -34,8 +34,7 @@ namespace UnityEngine
             bool neg = h ? GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) : GetKey(KeyCode.DownArrow) || GetKey(KeyCode.S);
             bool pos = h ? GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) : GetKey(KeyCode.UpArrow) || GetKey(KeyCode.W);
             if (neg != pos) return pos ? 1f : -1f;
-            float v = h ? stick.x : stick.y;
-            return v;
+            return h ? stick.x : stick.y;
         }
 
         internal static void Press(KeyCode k) { held.Add(k); pressed.Add(k); }

@@ -257,10 +257,7 @@ namespace UnityEngine
         // Sends a message to every active script, as the engine does for OnApplicationPause.
         internal static void Broadcast(string method, object value)
         {
-            foreach (GameObject g in objects.ToArray())
-                if (g.Alive && g.activeInHierarchy)
-                    foreach (Component c in g.components.ToArray())
-                        if (c is MonoBehaviour mb && mb.running) Call(mb, method, value);
+            foreach (Behaviour b in Running()) Call(b, method, value);
         }
 
         // ---------- coroutines ----------

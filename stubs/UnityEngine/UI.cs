@@ -192,10 +192,9 @@ namespace UnityEngine.EventSystems
         public void RaycastAll(PointerEventData data, List<RaycastResult> results)
         {
             var order = new List<UI.Graphic>();
-            foreach (GameObject root in Runtime.objects.Where(g => g.Alive && g.transform.parent == null).ToArray())
-                foreach (GameObject g in Runtime.Subtree(root))
-                    if (g.activeInHierarchy)
-                        order.AddRange(g.GetComponents<UI.Graphic>().Where(x => x.enabled && x.raycastTarget));
+            foreach (GameObject g in EngineHost.Hierarchy())
+                if (g.activeInHierarchy)
+                    order.AddRange(g.GetComponents<UI.Graphic>().Where(x => x.enabled && x.raycastTarget));
             for (int i = order.Count - 1; i >= 0; i--)
             {
                 UI.Graphic gr = order[i];
