@@ -151,11 +151,25 @@ namespace Exemplo
         public static string Tela()
         {
             var sb = new StringBuilder();
+            var mundo = new StringBuilder();
+            var sons = new StringBuilder();
             sb.Append("== ").Append(EngineHost.ActiveScene.name).Append('\n');
             foreach (GameObject g in EngineHost.Hierarchy())
             {
-                if (!g.activeInHierarchy || Escondido(g.transform)) continue;
+                if (!g.activeInHierarchy) continue;
                 string caminho = EngineHost.PathOf(g);
+                foreach (AudioSource fonte in g.GetComponents<AudioSource>())
+                    if (fonte.enabled && fonte.isPlaying)
+                        sons.Append(caminho).Append(": tocando ").Append(fonte.clip != null ? fonte.clip.name : "nada").Append(fonte.mute ? " (mudo)\n" : "\n");
+                SpriteRenderer figura = g.GetComponent<SpriteRenderer>();
+                bool visto = (figura != null && figura.enabled) || g.GetComponents<Collider2D>().Any(c => c.enabled);
+                if (visto && g.GetComponentInParent<Canvas>() == null)
+                {
+                    mundo.Append(caminho).Append(": ").Append(Posicao(g.transform));
+                    if (figura != null && figura.sprite != null) mundo.Append(" [").Append(figura.sprite.name).Append(']');
+                    mundo.Append('\n');
+                }
+                if (Escondido(g.transform)) continue;
                 Button botao = g.GetComponent<Button>();
                 if (botao != null && (!botao.enabled || !botao.IsInteractable())) sb.Append(caminho).Append(": (desligado)\n");
                 foreach (CanvasGroup grupo in g.GetComponents<CanvasGroup>())
@@ -171,6 +185,7 @@ namespace Exemplo
                     sb.Append('\n');
                 }
             }
+            // Depois da interface: a câmera, o mundo e os sons.
             Camera camera = Camera.main;
             if (camera != null)
             {
@@ -179,20 +194,7 @@ namespace Exemplo
                 if (r.x != 0f || r.y != 0f || r.width != 1f || r.height != 1f) sb.Append(" janela ").Append(r);
                 sb.Append('\n');
             }
-            foreach (GameObject g in EngineHost.Hierarchy())
-            {
-                SpriteRenderer figura = g.GetComponent<SpriteRenderer>();
-                bool visto = (figura != null && figura.enabled) || g.GetComponents<Collider2D>().Any(c => c.enabled);
-                if (!g.activeInHierarchy || !visto || g.GetComponentInParent<Canvas>() != null) continue;
-                sb.Append(EngineHost.PathOf(g)).Append(": ").Append(Posicao(g.transform));
-                if (figura != null && figura.sprite != null) sb.Append(" [").Append(figura.sprite.name).Append(']');
-                sb.Append('\n');
-            }
-            foreach (GameObject g in EngineHost.Hierarchy())
-                foreach (AudioSource fonte in g.GetComponents<AudioSource>())
-                    if (fonte.isActiveAndEnabled && fonte.isPlaying)
-                        sb.Append(EngineHost.PathOf(g)).Append(": tocando ").Append(fonte.clip != null ? fonte.clip.name : "nada").Append(fonte.mute ? " (mudo)\n" : "\n");
-            return sb.ToString();
+            return sb.Append(mundo).Append(sons).ToString();
         }
 
         static string Posicao(Transform t)
