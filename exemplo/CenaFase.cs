@@ -68,7 +68,9 @@ namespace Exemplo
             sfx.Pegou_Moto = Fonte(sons, "pegou_moto", "Efeitos");
             sfx.Pegou_Item = Fonte(sons, "pegou_item", "Efeitos", 0.3f);
             sfx.Pegou_Item2 = Fonte(sons, "pegou_item", "Efeitos", 0.3f);
-            Fonte(Objeto("Musica"), "musica_fase", "Fase1", 120f).loop = true;
+            AudioSource musica = Fonte(Objeto("Musica"), "musica_fase", "Fase1", 120f);
+            musica.loop = true;
+            musica.playOnAwake = true;
 
             // Interface
             GameObject canvas = Canvas();
