@@ -1,8 +1,8 @@
 /*
- * Tracks the daily refresh of challenges and the countdown to it. The day of the month is saved
- * under desafio_d. VerificaData returns true the first time it runs on a new day and saves that
- * day, so later calls on the same day return false. RetornaTempo formats the hours and minutes
- * left until midnight as HH:MM.
+ * Tracks the daily refresh of challenges and the countdown to it. The date, as the number
+ * yyyyMMdd, is saved under desafio_d. VerificaData returns true the first time it runs on a new day
+ * and saves that day, so later calls on the same day return false. RetornaTempo formats the hours
+ * and minutes left until midnight as HH:MM.
  */
 using UnityEngine;
 using System;
@@ -27,7 +27,7 @@ public class Diario2 : MonoBehaviour
         }
 
         localDate = System.DateTime.Now;
-        int d = int.Parse(localDate.ToString("dd"));
+        int d = int.Parse(localDate.ToString("yyyyMMdd"));
 
         dataAtual = d;
         dataGuarda = PlayerPrefs.GetInt("desafio_d");
@@ -39,13 +39,13 @@ public class Diario2 : MonoBehaviour
     public bool VerificaData()
     {
         localDate = System.DateTime.Now;
-        int d = int.Parse(localDate.ToString("dd"));
+        int d = int.Parse(localDate.ToString("yyyyMMdd"));
 
         dataAtual = d;
         dataGuarda = PlayerPrefs.GetInt("desafio_d");
 
-        // desafio_d starts at 0, which no day of the month equals, so the first check ever returns
-        // true. Only the day number is compared.
+        // desafio_d starts at 0, which no date equals, so the first check ever returns true. The
+        // whole date is compared, so the same day number in a later month is a new day too.
         if (PlayerPrefs.GetInt("desafio_d") != d){
 
             // The new day is saved at once, so the caller must act on this single true result.

@@ -33,9 +33,7 @@ public class FaseBaseAlien : FaseComChefe
         {
             case 1:
                 sorte = Random.Range(0, 10);
-                // In Halloween, a roll below 4 spawns both a Caveira and an Abobora, so two
-                // enemies come in one wave.
-                if (sorte < 4) { Corredor(f, halloween); if (halloween) f.Abobora(); }
+                if (sorte < 4) Corredor(f, halloween);
                 else if (sorte < 6) f.BesouroV2();
                 else if (sorte < 9) f.DroneE(4, 0.1f);
                 else Atirador(f, halloween);

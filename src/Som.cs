@@ -39,7 +39,7 @@ public static class Som
     public static void AplicarTudo()
     {
         // Inactive sources are included so they are already muted when they are enabled later.
-        foreach (var fonte in Object.FindObjectsByType<AudioSource>(FindObjectsInactive.Include))
+        foreach (var fonte in Object.FindObjectsByType<AudioSource>(FindObjectsInactive.Include, FindObjectsSortMode.None))
         {
             Aplicar(fonte);
         }

@@ -70,6 +70,7 @@ public class TelaResultado : MonoBehaviour
     {
         animando = true;
         proximaLinha = 0;
+        pular = false;
         bool infinita = dados.fase == FaseId.Infinita;
 
         // Everything starts hidden so the tally builds up from an empty card.
@@ -100,6 +101,7 @@ public class TelaResultado : MonoBehaviour
             yield return NovaLinha(Idioma.T("DISTÂNCIA"), dados.distancia.ToString("0.00") + " KM");
             yield return NovaLinha(Idioma.T("MINI-CHEFES: {0}", dados.miniChefes), "+" + dados.bonusMiniChefes.ToString("N0"));
             yield return ContarTotal(parcial, parcial + dados.bonusMiniChefes);
+            parcial += dados.bonusMiniChefes;
         }
 
         if (dados.venceu)

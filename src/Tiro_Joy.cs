@@ -66,7 +66,7 @@ public class Tiro_Joy : MonoBehaviour
 		case (3) :
 		dano = 0.7f;
 		velocidade = 2f;
-		duracao = 3f;
+		duracao = 6f;
 		break;
 		case (4) :
 		dano = 1.0f;

@@ -172,6 +172,9 @@ namespace Testes
             Assert.Equal(10, PlayerPrefs.GetInt("up_rosa"));
         }
 
+        // A data como Diario2 a grava em desafio_d.
+        static int Data(DateTime dia) { return int.Parse(dia.ToString("yyyyMMdd")); }
+
         static void PrefsDesafios(int dia)
         {
             PlayerPrefs.SetInt("desafio_d", dia);
@@ -188,7 +191,7 @@ namespace Testes
             AbrirEm("Menu");
             Assert.All(new[] { "desafio1", "desafio2", "desafio3" }, c => Assert.InRange(PlayerPrefs.GetInt(c), 0, 19));
 
-            AbrirEm("Menu", () => PrefsDesafios(DateTime.Now.Day));
+            AbrirEm("Menu", () => PrefsDesafios(Data(DateTime.Now)));
             Cmd("esperar 0.05");
             Assert.Equal("5/5", Linha("Canvas/Desafio1/Numeros"));
             Assert.Equal("Pilote 5 km", Linha("Canvas/Desafio1/Titulo"));
@@ -205,10 +208,10 @@ namespace Testes
             Assert.Equal(1, PlayerPrefs.GetInt("m_estrela"));
 
             // Outro dia: novo sorteio e nada recolhido.
-            PlayerPrefs.SetInt("desafio_d", DateTime.Now.Day % 28 + 1);
+            PlayerPrefs.SetInt("desafio_d", Data(DateTime.Now.AddDays(-1)));
             Cmd("clicar Canvas/JOGAR", "clicar Canvas/Mapa/Voltar");
             Assert.Equal(-1, PlayerPrefs.GetInt("resdesafio1"));
-            Assert.Equal(DateTime.Now.Day, PlayerPrefs.GetInt("desafio_d"));
+            Assert.Equal(Data(DateTime.Now), PlayerPrefs.GetInt("desafio_d"));
             Assert.NotEqual("Recolhido", Linha("Canvas/Desafio1/Pegar/Texto"));
 
             // A contagem até a meia-noite.

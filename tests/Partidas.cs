@@ -16,6 +16,8 @@ namespace Testes
             UnityEngine.Object.Instantiate(Recursos.Prefab(prefab), onde, Quaternion.identity);
         }
 
+        static FabricaInimigos Fabrica => (FabricaInimigos)typeof(ControladorFase).GetField("fabrica", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Fase);
+
         static void Derrubar(Chefe chefe)
         {
             for (int i = 0; i < 200 && chefe != null; i++)
@@ -95,6 +97,19 @@ namespace Testes
         }
 
         [Fact]
+        public void J12_no_halloween_o_corredor_vira_caveira_sem_abobora_a_mais()
+        {
+            AbrirEm("Fase3_Halloween");
+            for (int i = 0; i < 40; i++)
+            {
+                int antes = Todos<Inimigo_Caveira>().Length + Todos<Inimigo_aboborap>().Length;
+                FaseBaseAlien.Onda(Fabrica, 1, true);
+                Assert.InRange(Todos<Inimigo_Caveira>().Length + Todos<Inimigo_aboborap>().Length - antes, 0, 1);
+            }
+            Assert.NotEmpty(Todos<Inimigo_Caveira>());
+        }
+
+        [Fact]
         public void J13_corrida_infinita_mini_chefe_paga_bonus_e_muda_o_mundo()
         {
             AbrirEm("Fase4_Infinita", () => PlayerPrefs.SetInt("help_usado", 1));
@@ -102,7 +117,7 @@ namespace Testes
             infinita.segundosPorCiclo = 8f;
             Cmd("clicar Canvas/Introducao/Pular");
             Jogo.Invencivel = true;
-            var fabrica = (FabricaInimigos)typeof(ControladorFase).GetField("fabrica", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(infinita);
+            FabricaInimigos fabrica = Fabrica;
             Assert.True(infinita.cenarios[0].activeSelf && !infinita.cenarios[1].activeSelf);
 
             Esperar(() => Fase.ChefeAtivo, 12);

@@ -47,7 +47,7 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) { return Runtime.Instantiate(original, position, rotation); }
 
         public static T[] FindObjectsByType<T>(FindObjectsSortMode sort) where T : Object { return FindObjectsByType<T>(FindObjectsInactive.Exclude, sort); }
-        public static T[] FindObjectsByType<T>(FindObjectsInactive inactive, FindObjectsSortMode sort = FindObjectsSortMode.None) where T : Object
+        public static T[] FindObjectsByType<T>(FindObjectsInactive inactive, FindObjectsSortMode sort) where T : Object
         {
             var list = new List<T>();
             foreach (GameObject go in Runtime.objects.ToArray())
