@@ -100,11 +100,12 @@ namespace Testes
         public void J12_no_halloween_o_corredor_vira_caveira_sem_abobora_a_mais()
         {
             AbrirEm("Fase3_Halloween");
+            int Contar() => Todos<Inimigo_Caveira>().Length + Todos<Inimigo_aboborap>().Length;
             for (int i = 0; i < 40; i++)
             {
-                int antes = Todos<Inimigo_Caveira>().Length + Todos<Inimigo_aboborap>().Length;
+                int antes = Contar();
                 FaseBaseAlien.Onda(Fabrica, 1, true);
-                Assert.InRange(Todos<Inimigo_Caveira>().Length + Todos<Inimigo_aboborap>().Length - antes, 0, 1);
+                Assert.InRange(Contar() - antes, 0, 1);
             }
             Assert.NotEmpty(Todos<Inimigo_Caveira>());
         }
