@@ -154,7 +154,7 @@ namespace Exemplo
         static GameObject TiroLuana()
         {
             GameObject g = Tiro("tiro_luana");
-            g.AddComponent<TIro_Luana>().Explosao = Resources.Load<GameObject>("Prefab/TiroMoto/explosao_luana");
+            g.AddComponent<Tiro_Luana_Explosivo>().Explosao = Resources.Load<GameObject>("Prefab/TiroMoto/explosao_luana");
             return g;
         }
 

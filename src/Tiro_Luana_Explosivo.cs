@@ -5,7 +5,7 @@
  */
 using UnityEngine;
 
-public class TIro_Luana : MonoBehaviour {
+public class Tiro_Luana_Explosivo : MonoBehaviour {
 	
 	public int tipo_tiro = -1;
 	public int cor_tiro = -1;	
