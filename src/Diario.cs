@@ -11,7 +11,7 @@ using System;
 public class Diario : MonoBehaviour
 {
 
-    private DateTime localDate = System.DateTime.Now;
+    private DateTime localDate = DateTime.Now;
 
     private bool bonusDiario = true;
     private int bonusTime;
@@ -55,7 +55,7 @@ public class Diario : MonoBehaviour
     private void VerificarTempo()
     {
         
-        localDate = System.DateTime.Now;
+        localDate = DateTime.Now;
 
         int x2 = int.Parse(localDate.ToString("mm")); // minutos atuais
 
@@ -84,7 +84,7 @@ public class Diario : MonoBehaviour
 
     public int RetornaTempo()
     {
-        localDate = System.DateTime.Now;
+        localDate = DateTime.Now;
 
         int x2 = int.Parse(localDate.ToString("mm")); // minutos atuais
 
@@ -120,7 +120,7 @@ public class Diario : MonoBehaviour
         bonusDiario = false;
         PlayerPrefs.SetInt("bonus_d", 0);
 
-        localDate = System.DateTime.Now;
+        localDate = DateTime.Now;
         int x = int.Parse(localDate.ToString("mm"));
 
         PlayerPrefs.SetInt("bonus_t", x);

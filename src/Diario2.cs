@@ -9,7 +9,7 @@ using System;
 
 public class Diario2 : MonoBehaviour
 {
-    private DateTime localDate = System.DateTime.Now;
+    private DateTime localDate = DateTime.Now;
 
     private bool desafioDiario = true;
     private int desafioTime;
@@ -26,7 +26,7 @@ public class Diario2 : MonoBehaviour
             PlayerPrefs.SetInt("desafio_d", 0);
         }
 
-        localDate = System.DateTime.Now;
+        localDate = DateTime.Now;
         int d = int.Parse(localDate.ToString("yyyyMMdd"));
 
         dataAtual = d;
@@ -38,7 +38,7 @@ public class Diario2 : MonoBehaviour
 
     public bool VerificaData()
     {
-        localDate = System.DateTime.Now;
+        localDate = DateTime.Now;
         int d = int.Parse(localDate.ToString("yyyyMMdd"));
 
         dataAtual = d;
@@ -64,7 +64,7 @@ public class Diario2 : MonoBehaviour
 
     public string RetornaTempo()
     {
-        localDate = System.DateTime.Now;
+        localDate = DateTime.Now;
 
         // verifica a hora
         int hr = int.Parse(localDate.ToString("HH")); // hr atuais

@@ -6,7 +6,6 @@
  * custo_up and deducts it only when the balance covers it.
  */
 using UnityEngine;
-using System;
 
 public class Financeiro : MonoBehaviour
 {
@@ -222,7 +221,7 @@ public class Financeiro : MonoBehaviour
         return moeda_estrela;
     }
 
-    public Boolean Pagar(int cor, int nivel)
+    public bool Pagar(int cor, int nivel)
     {
         // Levels above 9 are refused with a log, since both price tables have ten entries.
         if (nivel > 9)

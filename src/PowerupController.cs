@@ -123,7 +123,7 @@ public class PowerupController : MonoBehaviour {
 		// 2.
 		Vector3 posicao = new Vector3(Random.Range(-3, 3), 15.15f, 0.0f);
 
-		GameObject item = (GameObject)Instantiate(Recursos.Prefab(caminho), posicao,
+		GameObject item = Instantiate(Recursos.Prefab(caminho), posicao,
 			Quaternion.identity);
 			
 		item.GetComponent<Rigidbody2D>().linearVelocity = new Vector2(0.0f, velocidade);

@@ -7,6 +7,7 @@
  */
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -33,7 +34,7 @@ public class RespostaRanking
 	public string             token;
 	public int                posicao;
 	public int                total;
-	public System.Collections.Generic.List<EntradaRanking> top = new System.Collections.Generic.List<EntradaRanking>();
+	public List<EntradaRanking> top = new List<EntradaRanking>();
 
 	[NonSerialized] public bool local;   // preenchido aqui, nunca vem do JSON
 }

@@ -4,6 +4,7 @@
  * GameController, and tipo_tela picks which set of texts is refreshed.
  */
 using UnityEngine;
+using UnityEngine.UI;
 
 public class Texto_Placar : MonoBehaviour {
 	Financeiro Placar;
@@ -47,19 +48,19 @@ public class Texto_Placar : MonoBehaviour {
 	{
 		// Each assigned object must carry a UnityEngine.UI.Text, which is fetched with
 		// GetComponent on every refresh.
-		moeda_luke.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_Luke();
-		moeda_caua.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_Caua();
-		moeda_joy.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_Joy();
-		moeda_akemi.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_Akemi();		
+		moeda_luke.GetComponent<Text>().text = Placar.Informa_Luke();
+		moeda_caua.GetComponent<Text>().text = Placar.Informa_Caua();
+		moeda_joy.GetComponent<Text>().text = Placar.Informa_Joy();
+		moeda_akemi.GetComponent<Text>().text = Placar.Informa_Akemi();		
 		
-		moeda_flower.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_Flower();
-		moeda_blackbeard.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_BlackBeard();		
-		moeda_luana.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_Luana();		
+		moeda_flower.GetComponent<Text>().text = Placar.Informa_Flower();
+		moeda_blackbeard.GetComponent<Text>().text = Placar.Informa_BlackBeard();		
+		moeda_luana.GetComponent<Text>().text = Placar.Informa_Luana();		
 		
-		moeda_estrela.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_Estrela();
+		moeda_estrela.GetComponent<Text>().text = Placar.Informa_Estrela();
 		// Two decimals, with the current culture's separator: 3.14159 shows as 3.14.
-		distancia.GetComponent<UnityEngine.UI.Text>().text = Game_c.Distancia().ToString("0.00");
-		pontos.GetComponent<UnityEngine.UI.Text>().text = Game_c.Pontos_Game().ToString();
+		distancia.GetComponent<Text>().text = Game_c.Distancia().ToString("0.00");
+		pontos.GetComponent<Text>().text = Game_c.Pontos_Game().ToString();
 	}
 	
 	/// <summary>
@@ -68,15 +69,15 @@ public class Texto_Placar : MonoBehaviour {
 	/// </summary>
 	void Tela_Selecao()
 	{
-		moeda_luke.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_Luke();
-		moeda_caua.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_Caua();
-		moeda_joy.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_Joy();
-		moeda_akemi.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_Akemi();		
+		moeda_luke.GetComponent<Text>().text = Placar.Informa_Luke();
+		moeda_caua.GetComponent<Text>().text = Placar.Informa_Caua();
+		moeda_joy.GetComponent<Text>().text = Placar.Informa_Joy();
+		moeda_akemi.GetComponent<Text>().text = Placar.Informa_Akemi();		
 		
-		moeda_flower.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_Flower();
-		moeda_blackbeard.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_BlackBeard();		
-		moeda_luana.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_Luana();		
+		moeda_flower.GetComponent<Text>().text = Placar.Informa_Flower();
+		moeda_blackbeard.GetComponent<Text>().text = Placar.Informa_BlackBeard();		
+		moeda_luana.GetComponent<Text>().text = Placar.Informa_Luana();		
 		
-		moeda_estrela.GetComponent<UnityEngine.UI.Text>().text = Placar.Informa_Estrela();
+		moeda_estrela.GetComponent<Text>().text = Placar.Informa_Estrela();
 	}
 }

@@ -35,7 +35,7 @@ public class Tiro_Luana_Explosivo : MonoBehaviour {
 		
 		
 		if (this.transform.position.y > 1) {
-			GameObject Explodiu = (GameObject) Instantiate (Explosao, this.transform.position, Quaternion.identity);				
+			GameObject Explodiu = Instantiate (Explosao, this.transform.position, Quaternion.identity);				
 			// Explosao must carry a Tiro component; the Vector3 converts to Tiro's Vector2
 			// velocity, dropping z.
 			Explodiu.GetComponent<Tiro> ().velocidade = new Vector3 (0, -4, 0);
