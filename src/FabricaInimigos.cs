@@ -36,7 +36,7 @@ public class FabricaInimigos
     /// Starting at -PausaInvestida lets the first check pass already at time 0: 0 - (-3) = 3, which
     /// is not below 3.
     /// </summary>
-    private float ultimaInvestida = -3f;
+    private float ultimaInvestida = -PausaInvestida;
 
     /// <summary>
     /// Spawns the prefab rotated by giro degrees on z, sets its Inimigo type and life, and

@@ -68,7 +68,7 @@ public class FaseInfinita : ControladorFase
         if (MundosMisturados && Random.value < 0.35f)
             mundo = Random.Range(0, chefes.Length);
         // While a boss is alive, level 8 selects the lighter default case of the wave tables.
-        int faixa = ChefeAtivo ? 8 : nivel;
+        int faixa = ChefeAtivo ? NivelChefe : nivel;
 
         if (mundo == 0) FaseDeserto.Onda(fabrica, faixa);
         else FaseBaseAlien.Onda(fabrica, faixa, mundo == 2);

@@ -99,7 +99,7 @@ public static class Sessao
     /// <summary>
     /// Kept only in memory, with one flag per stage index, so it resets when the app restarts.
     /// </summary>
-    public static readonly bool[] IntroVista = new bool[4]; // Por fase
+    public static readonly bool[] IntroVista = new bool[Fases.Todas.Length]; // Por fase
     public static FaseId UltimaFase = FaseId.Deserto;
 }
 

@@ -365,7 +365,7 @@ public class GameControl : MonoBehaviour
 
             // Only a victory sets chaves to 3 and passes it to the bank; a defeat leaves the field
             // at its default.
-            dados.chaves = 3;
+            dados.chaves = ResultadoPartida.ChavesPorVitoria;
             Banco.AdicionaChaveDeCadaCor(dados.chaves);
         }
 
@@ -406,12 +406,12 @@ public class GameControl : MonoBehaviour
 
     public void IrParaMenu()
     {
-        Carregar("Menu");
+        Carregar(Fases.CenaMenu);
     }
 
     public void IrParaMapa()
     {
-        Carregar("SelecaoFases");
+        Carregar(Fases.CenaMapa);
     }
 
     public void JogarDeNovo()

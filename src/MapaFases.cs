@@ -175,6 +175,6 @@ public class MapaFases : MonoBehaviour
 
     public void Voltar()
     {
-        SceneManager.LoadScene("Menu");
+        SceneManager.LoadScene(Fases.CenaMenu);
     }
 }

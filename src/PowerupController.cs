@@ -9,7 +9,7 @@ using UnityEngine;
 
 public class PowerupController : MonoBehaviour {
 		
-	float tempo = 2.0f;
+	float tempo = Intervalo;
 	public float vel_power = 0.0f;
 	private int anterior = -1;
 
