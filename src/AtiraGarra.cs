@@ -22,8 +22,7 @@ public class AtiraGarra : MonoBehaviour
     public void Atirar()
     {
         //gera o tiro saindo da ponta da garra
-        Vector3 posicao = new Vector3(Ls1.transform.position.x, Ls1.transform.position.y, Ls1.transform.position.z);
-        GameObject bala = Instantiate(Tiro, posicao, Quaternion.identity);
+        GameObject bala = Instantiate(Tiro, Ls1.transform.position, Quaternion.identity);
         // Moves 1 unit right for every 4 down and is removed after 6 s.
         bala.GetComponent<Rigidbody2D>().linearVelocity = new Vector3(1f, -4f, 0f);
         Destroy(bala, 6f);

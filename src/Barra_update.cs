@@ -101,9 +101,7 @@ public class Barra_update : MonoBehaviour
     private void Atualizar_UP()
     {
         // Ten levels fill the bar: level 4 gives a fill of 0.4 and level 10 gives 1.0.
-        float a = barra / 10.0f;
-
-        barra1.GetComponent<Image>().fillAmount = a;
+        barra1.GetComponent<Image>().fillAmount = barra / 10.0f;
     }
 
 }

@@ -18,8 +18,7 @@ public class BossAboboraTiro : MonoBehaviour
     // A bala sai da posição deste objeto
     public void Atirar()
     {
-        Vector3 partida = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-        GameObject bala = Instantiate(Tiro, partida, Quaternion.identity);
+        GameObject bala = Instantiate(Tiro, transform.position, Quaternion.identity);
         // Moves 4 units per second downward and is removed after 2 s.
         bala.GetComponent<Rigidbody2D>().linearVelocity = new Vector3(0f, -4f, 0f);
         Destroy(bala, 2f);

@@ -20,14 +20,12 @@ public class Bosstank_canhaog : MonoBehaviour
     public void Atirar()
     {
         //gera o tiro saindo da ponta da espingarda
-        Vector3 posicao1 = new Vector3(Ls1.transform.position.x, Ls1.transform.position.y, Ls1.transform.position.z);
-        GameObject bala1 = Instantiate(Tiro, posicao1, Quaternion.identity);
+        GameObject bala1 = Instantiate(Tiro, Ls1.transform.position, Quaternion.identity);
         //aplica uma força                                      
         bala1.GetComponent<Rigidbody2D>().linearVelocity = new Vector3(-0.5f, -4f, 0f);
         Destroy(bala1, 6f);
 
-        Vector3 posicao2 = new Vector3(Ls2.transform.position.x, Ls2.transform.position.y, Ls2.transform.position.z);
-        GameObject bala2 = Instantiate(Tiro, posicao2, Quaternion.identity);
+        GameObject bala2 = Instantiate(Tiro, Ls2.transform.position, Quaternion.identity);
         // Half a unit sideways for every 4 down, a narrower spread than the bomb's.
         bala2.GetComponent<Rigidbody2D>().linearVelocity = new Vector3(0.5f, -4f, 0f);
         Destroy(bala2, 6f);

@@ -20,8 +20,7 @@ public class Bosstank_metralhadora : MonoBehaviour
     public void Atirar()
     {
         //gera o tiro saindo da ponta da espingarda
-        Vector3 posicao = new Vector3(Ls.transform.position.x, Ls.transform.position.y, Ls.transform.position.z);
-        GameObject bala = Instantiate(Tiro, posicao, Quaternion.identity);
+        GameObject bala = Instantiate(Tiro, Ls.transform.position, Quaternion.identity);
         //aplica uma força                                      
         bala.GetComponent<Rigidbody2D>().linearVelocity = new Vector3(0f, -4f, 0f);
         Destroy(bala, 6f);

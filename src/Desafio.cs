@@ -124,9 +124,7 @@ public class Desafio : MonoBehaviour
             if (completado){
                 recolhido = true;
 
-                int add = Lista.Recompensa[num_conquista];
-
-                Banco.AdicionaEstrela(add);
+                Banco.AdicionaEstrela(Lista.Recompensa[num_conquista]);
 
                 gameObject.GetComponent<Image>().sprite = cheio;
 

@@ -27,9 +27,7 @@ public class Diario2 : MonoBehaviour
         }
 
         localDate = DateTime.Now;
-        int d = int.Parse(localDate.ToString("yyyyMMdd"));
-
-        dataAtual = d;
+        dataAtual = int.Parse(localDate.ToString("yyyyMMdd"));
         dataGuarda = PlayerPrefs.GetInt("desafio_d");
 
         Game_c = gameObject.GetComponent<GameControl>();

@@ -94,17 +94,14 @@ public class GerenciaConquistas : MonoBehaviour
         tamanho_lista = gameObject.GetComponent<Conquistas>().Titulo.Length;
 
         // gerar d1
-        int r1 = Random.Range(0, tamanho_lista);
-        PlayerPrefs.SetInt("desafio1", r1);
+        PlayerPrefs.SetInt("desafio1", Random.Range(0, tamanho_lista));
 
 
         // gerar d2
-        int r2 = Random.Range(0, tamanho_lista);
-        PlayerPrefs.SetInt("desafio2", r2);
+        PlayerPrefs.SetInt("desafio2", Random.Range(0, tamanho_lista));
 
         // gerar d3
-        int r3 = Random.Range(0, tamanho_lista);
-        PlayerPrefs.SetInt("desafio3", r3);
+        PlayerPrefs.SetInt("desafio3", Random.Range(0, tamanho_lista));
 
         // reseta info d1 matinal
         PlayerPrefs.SetInt("resdesafio1", -1);

@@ -18,9 +18,7 @@ public class Inimigo_abobora_tiro : MonoBehaviour
 
     public void Atirar()
     {
-        Vector3 posicao = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-
-        GameObject tt = Instantiate(Tiro, posicao, Quaternion.identity);
+        GameObject tt = Instantiate(Tiro, transform.position, Quaternion.identity);
         paiAnim.SetTrigger("Ataque");
 
         tt.GetComponent<Rigidbody2D>().linearVelocity = new Vector3(0f, -4f, 0);

@@ -19,8 +19,7 @@ public class Inimigo_besouro_t : MonoBehaviour, IInimigoExplosivel
         SFX_game = GameObject.FindGameObjectWithTag("Sons_Game").GetComponent<Controle_Som_efeitos>();
 
         int rand = Random.Range(0, locais.Length);
-        Vector3 pos = new Vector3(locais[rand], 14.2f, 0);
-        transform.position = pos;
+        transform.position = new Vector3(locais[rand], 14.2f, 0);
 
         // A roll of 0 keeps the default look, while 1 and 2 trigger V2 and V3, each with a
         // one-in-three chance.

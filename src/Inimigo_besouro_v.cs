@@ -15,8 +15,7 @@ public class Inimigo_besouro_v : MonoBehaviour, IInimigoExplosivel
         SFX_game = GameObject.FindGameObjectWithTag("Sons_Game").GetComponent<Controle_Som_efeitos>();
 
         int rand = Random.Range(0, locais.Length);
-        Vector3 pos = new Vector3(locais[rand], 14.2f, 0);
-        transform.position = pos;
+        transform.position = new Vector3(locais[rand], 14.2f, 0);
     }
 
     // Update is called once per frame

@@ -20,8 +20,7 @@ public class Moedas_Atuais : MonoBehaviour
     void Update()
     {
         // displays the total of saved coins
-        int a = PlayerPrefs.GetInt("m_estrela");
-        textoM.text = Idioma.T("Saldo de {0}", a);
+        textoM.text = Idioma.T("Saldo de {0}", PlayerPrefs.GetInt("m_estrela"));
         
     }
 }

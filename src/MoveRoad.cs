@@ -53,8 +53,7 @@ public class MoveRoad : MonoBehaviour
         // The position is copied from Ponto_N, so the seam between segments depends on where
         // Ponto_N is placed in the scene.
         if (transform.position.y <= -13.3){
-            Vector3 vpos = new Vector3(Ponto_N.transform.position.x, Ponto_N.transform.position.y, Ponto_N.transform.position.z);
-            transform.position = vpos;
+            transform.position = Ponto_N.transform.position;
         }
     }
 }

@@ -40,18 +40,16 @@ public class Tiro_Akemi : MonoBehaviour
 
     public void Atirar()
     {
-        GameObject t;
         // Fields are set right after Instantiate, so they are in place before the bullet's own
         // Start runs.
-        t = Instantiate(Tiro, LocalSaida.transform.position, Quaternion.identity);
+        GameObject t = Instantiate(Tiro, LocalSaida.transform.position, Quaternion.identity);
         t.GetComponent<Tiro>().velocidade = new Vector3(0.0f, 2.0f, 0.0f);
         t.GetComponent<Tiro>().cor_tiro = 1;
         t.GetComponent<Tiro>().tiro_dano = dano;
         // The bullet's lifetime is the level's duracao: 3.0 s at level 0 and 4.6 s at level 10.
         Destroy(t, duracao);
 
-        GameObject t2;
-        t2 = Instantiate(Tiro, LocalSaida.transform.position, Quaternion.identity);
+        GameObject t2 = Instantiate(Tiro, LocalSaida.transform.position, Quaternion.identity);
         // The two side shots use x = -1.4 and x = +1.4 with the same y = 2.0, so they spread out
         // evenly to each side.
         t2.GetComponent<Tiro>().velocidade = new Vector3(-1.4f, 2.0f, 0.0f);
@@ -60,8 +58,7 @@ public class Tiro_Akemi : MonoBehaviour
         t2.GetComponent<Tiro>().tiro_dano = dano;
         Destroy(t2, duracao);
 
-        GameObject t3;
-        t3 = Instantiate(Tiro, LocalSaida.transform.position, Quaternion.identity);
+        GameObject t3 = Instantiate(Tiro, LocalSaida.transform.position, Quaternion.identity);
         t3.GetComponent<Tiro>().velocidade = new Vector3(1.4f, 2.0f, 0.0f);
         t3.GetComponent<Tiro>().cor_tiro = 3;
         t3.GetComponent<Tiro>().tipo_tiro = 3;

@@ -36,8 +36,7 @@ public class Tiro_BlackBeard : MonoBehaviour
 
     public void Atirar()
     {
-        GameObject t;
-        t = Instantiate(Tiro, LocalSaida.transform.position, Quaternion.identity);
+        GameObject t = Instantiate(Tiro, LocalSaida.transform.position, Quaternion.identity);
         // The vertical speed comes from the level: 2.0 up to level 8, then 3.0 and 4.0 at levels 9
         // and 10.
         t.GetComponent<Tiro>().velocidade = new Vector3(0.0f, velocidade, 0.0f);
