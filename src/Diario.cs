@@ -57,26 +57,26 @@ public class Diario : MonoBehaviour
         
         localDate = DateTime.Now;
 
-        int x2 = int.Parse(localDate.ToString("mm")); // minutos atuais
+        int minutos = int.Parse(localDate.ToString("mm")); // minutos atuais
 
         // A minute below bonusTime is in the next hour, so it counts as 60 more.
-        if (x2 < bonusTime){
-            x2 += 60;
+        if (minutos < bonusTime){
+            minutos += 60;
         }
 
         // Example: blocked at minute 10 gives maisCinco 15, so the key comes back at minute 16,
         // the first minute greater than 15; blocked at 57, it comes back at minute 3 (63).
         int maisCinco = bonusTime + 5;
 
-        if (x2 > maisCinco){
+        if (minutos > maisCinco){
             // The stored minute is turned back into the hour before it is saved as the new bonus_t.
-            if (x2 > 59)
-                x2 -= 60;
+            if (minutos > 59)
+                minutos -= 60;
             // libera ganhar estrela
             bonusDiario = true;
             PlayerPrefs.SetInt("bonus_d", 1);
-            PlayerPrefs.SetInt("bonus_t", x2);
-            bonusTime = x2;
+            PlayerPrefs.SetInt("bonus_t", minutos);
+            bonusTime = minutos;
 
         }
 
@@ -86,17 +86,17 @@ public class Diario : MonoBehaviour
     {
         localDate = DateTime.Now;
 
-        int x2 = int.Parse(localDate.ToString("mm")); // minutos atuais
+        int minutos = int.Parse(localDate.ToString("mm")); // minutos atuais
 
-        if (x2 < bonusTime){
-            x2 += 60;
+        if (minutos < bonusTime){
+            minutos += 60;
         }
 
         int maisCinco = bonusTime + 5;
 
         // Minutes left, using the same arithmetic as VerificarTempo: blocked at 10 and now at 12
         // gives 15 - 12 = 3.
-        return(maisCinco - x2);
+        return(maisCinco - minutos);
 
     }
 
@@ -121,11 +121,11 @@ public class Diario : MonoBehaviour
         PlayerPrefs.SetInt("bonus_d", 0);
 
         localDate = DateTime.Now;
-        int x = int.Parse(localDate.ToString("mm"));
+        int minuto = int.Parse(localDate.ToString("mm"));
 
-        PlayerPrefs.SetInt("bonus_t", x);
+        PlayerPrefs.SetInt("bonus_t", minuto);
 
-        bonusTime = x;
+        bonusTime = minuto;
     }
 
     public void Ganhar()

@@ -371,9 +371,9 @@ public class GameControl : MonoBehaviour
 
         // Reading the costume state before and after Registrar makes liberouRoupas true only when
         // this very match unlocked it.
-        bool haloween = GuardaRoupa.Liberada(Roupa.Halloween);
+        bool jaLiberadas = GuardaRoupa.Liberada(Roupa.Halloween);
         dados.recorde = Progresso.Registrar(dados.fase, dados.Total, venceu);
-        dados.liberouRoupas = !haloween && GuardaRoupa.Liberada(Roupa.Halloween);
+        dados.liberouRoupas = !jaLiberadas && GuardaRoupa.Liberada(Roupa.Halloween);
 
         // Clears enemies, boss attacks, bullets and the bikers still on screen, except anything
         // belonging to a Chefe.
@@ -473,8 +473,8 @@ public class GameControl : MonoBehaviour
         MotosInativas.Remove(tipo);
 
         // The costume is chosen per phase and type; both prefab arrays share the same index order.
-        bool haloween = GuardaRoupa.NaFase(fase.Id, tipo) == Roupa.Halloween;
-        string prefab = (haloween ? motosHalloween : motosNormais)[tipo];
+        bool halloween = GuardaRoupa.NaFase(fase.Id, tipo) == Roupa.Halloween;
+        string prefab = (halloween ? motosHalloween : motosNormais)[tipo];
 
         GameObject nave = Instantiate(Recursos.Prefab(prefab), posicao, Quaternion.identity);
         // tipo_nave is set here because PerdeuMoto later uses it to free the type again.

@@ -18,10 +18,10 @@ public class Inimigo_abobora_tiro : MonoBehaviour
 
     public void Atirar()
     {
-        GameObject tt = Instantiate(Tiro, transform.position, Quaternion.identity);
+        GameObject bala = Instantiate(Tiro, transform.position, Quaternion.identity);
         paiAnim.SetTrigger("Ataque");
 
-        tt.GetComponent<Rigidbody2D>().linearVelocity = new Vector3(0f, -4f, 0);
-        Destroy(tt, 2f);
+        bala.GetComponent<Rigidbody2D>().linearVelocity = new Vector3(0f, -4f, 0);
+        Destroy(bala, 2f);
     }
 }

@@ -23,14 +23,14 @@ public class Inimigo_besouro_t : MonoBehaviour, IInimigoExplosivel
 
         // A roll of 0 keeps the default look, while 1 and 2 trigger V2 and V3, each with a
         // one-in-three chance.
-        int aa = Random.Range(0, 3);
+        int visual = Random.Range(0, 3);
 
-        if (aa == 1)
+        if (visual == 1)
         {
             GetComponent<Animator>().SetTrigger("V2");
         }
 
-        if (aa == 2)
+        if (visual == 2)
         {
             GetComponent<Animator>().SetTrigger("V3");
         }

@@ -17,8 +17,8 @@ public class Inimigo_robo_tiro : MonoBehaviour
 
     public void Atirar()
     {
-        GameObject tt = Instantiate(Tiro, transform.position, Quaternion.identity);
-        tt.GetComponent<Rigidbody2D>().linearVelocity = new Vector3(0f, -4f, 0);
-        Destroy(tt, 2f);
+        GameObject bala = Instantiate(Tiro, transform.position, Quaternion.identity);
+        bala.GetComponent<Rigidbody2D>().linearVelocity = new Vector3(0f, -4f, 0);
+        Destroy(bala, 2f);
     }
 }

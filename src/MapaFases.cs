@@ -48,7 +48,7 @@ public class MapaFases : MonoBehaviour
         bool halloween = GuardaRoupa.Escolhida(Sessao.Heroi) == Roupa.Halloween;
         imagemPiloto.sprite = (halloween ? motosHalloween : motos)[Sessao.Heroi];
 
-        foreach (ParadaFase bt in paradas) bt.Atualizar();
+        foreach (ParadaFase parada in paradas) parada.Atualizar();
 
         // ParadaAtual is used directly as an index into paradas, and its button becomes the first
         // item that gamepad navigation selects.

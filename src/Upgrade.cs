@@ -221,7 +221,7 @@ public class Upgrade : MonoBehaviour
     /// Maps an item code to its purchase method; a code outside 0 to 9 returns false without ever
     /// calling the bank.
     /// </summary>
-    bool Valida_Compra(int color)
+    bool Valida_Compra(int cor)
     {
         //0 Roxo 
         //1 Rosa 
@@ -233,7 +233,7 @@ public class Upgrade : MonoBehaviour
         //7 Escudos
         //8 Ima
         //9 Arco
-        switch (color)
+        switch (cor)
         {
             case 0:
                 return Roxo();
